@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ParentTrainingGameInfo{
+
+	public string gameId;
+	public string gameName;
+	public string gameDes;
+
+}
