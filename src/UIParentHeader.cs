@@ -35,7 +35,7 @@ public class UIParentHeader : MonoBehaviour {
 		
 		
 		// No back button before login or on root scenes; the user button is hidden in every case.
-		if(ParentUser.getInstance().loginStatus == LoginStatus.NotLogIn || Application.loadedLevelName == ParentScenesManager.Scene_Main || Application.loadedLevelName == ParentScenesManager.Scene_TrainingInfo){
+		if(ParentUser.getInstance().loginStatus == ParentUser.LoginType.NotLogin || Application.loadedLevelName == ParentScenesManager.Scene_Main || Application.loadedLevelName == ParentScenesManager.Scene_TrainingInfo){
 			btnBack.SetActive(false);
 			btnUser.SetActive(false);
 		}else{
@@ -94,7 +94,7 @@ public class UIParentHeader : MonoBehaviour {
 	}
 
 	public void UserCenterBtnDown(){
-		if(ParentUser.getInstance().loginStatus == LoginStatus.NotLogIn){
+		if(ParentUser.getInstance().loginStatus == ParentUser.LoginType.NotLogin){
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Login);
 		}else{
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_UserCenter);
@@ -102,7 +102,7 @@ public class UIParentHeader : MonoBehaviour {
 	}
 
 	public void TaskListDown(){
-		if(ParentUser.getInstance().loginStatus == LoginStatus.NotLogIn){
+		if(ParentUser.getInstance().loginStatus == ParentUser.LoginType.NotLogin){
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Login);
 		}else{
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_UserCenter);
