@@ -775,9 +775,9 @@ public class NetTest
     {
         lastGameId = gameId;
         
-        // Assumes a current training and game are already selected. Otherwise this dereference
-        // throws before any request is sent.
-        ParentTrainingManager.getInstance().CurrentTraining.CurrentGame.gameId = gameId;
+        // Makes the reviewed game current. Assumes a current training is already selected;
+        // otherwise this dereference throws before any request is sent.
+        ParentTrainingManager.getInstance().CurrentTraining.CurrentGameID = gameId;
 
         UIParentLoading.instance.show();
         string url = ParentHttpTools.CalcNormalHeader("lastGameResult");

@@ -88,6 +88,8 @@ public class ParentTestManager{
 		if (isLastQuestion) {
 			Debug.Log ("测试结果为：" + this.ResultScore);
 			if (ParentAppConfig.bAlone) {
+				resultTitle = testResultTitle;
+				resultContent = testResultStr;
 				//跳转到结果页面
 				ParentScenesManager.getInstance ().gotoScene (ParentScenesManager.Scene_TestResult);
 			} else {

@@ -13,8 +13,9 @@ public class UIParentLogin : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		// Only event "14" is added here; the "3" and "5" removals in OnDisable have nothing to
-		// undo in this class.
+		// Events "5" and "14" are added here; the "3" removal in OnDisable has nothing to undo in
+		// this class.
+		ParentEventManager.Instance.AddEvent("5", userLoginReturn);
 		ParentEventManager.Instance.AddEvent("14", progressReturn);
 	}
 	

@@ -25,10 +25,13 @@ public class UIParentMain : MonoBehaviour {
 	
 	public void dayLessionDown() {
 		print("dayLession...");
-		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Training);
+		ParentDayProgressManager.getInstance().isInDayProgress = true;
+		ParentDayProgressManager.getInstance().currentIndex = -1;
+		ParentDayProgressManager.getInstance().nextProgress();
 	}
 	public void testDown() {
 		print("test...");
+		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Problems);
 	}
 	public void trainingDown() {
 		print("training...");
@@ -36,6 +39,7 @@ public class UIParentMain : MonoBehaviour {
 	}
 	public void taskDown() {
 		print("task...");
+		ParentScenesManager.getInstance().gotoScene(ParentUser.getInstance().loginStatus == ParentUser.LoginType.NotLogin ? ParentScenesManager.Scene_Login : ParentScenesManager.Scene_UserCenter);
 	}
 	
 }

@@ -31,6 +31,9 @@ public class UIParentTalk : MonoBehaviour {
 
     public UITexture txtSceneBg;
 
+    // The task ids of the nodes passed, each once.
+    List<int> taskIdList = new List<int>();
+
 
 	void Start () {
 
@@ -99,6 +102,10 @@ public class UIParentTalk : MonoBehaviour {
 
 
         ParentTalkManager.getInstance().talkTree.setCurrentNode(node.nodeId);
+        foreach (int taskId in node.taskIdList)
+        {
+            if (!taskIdList.Contains(taskId)) taskIdList.Add(taskId);
+        }
 
         int changeValue = ParentTalkManager.getInstance().getIntimacyChangeValue(node.value);
         ParentTalkManager.getInstance().changeIntimacyValue(changeValue);
@@ -265,6 +272,7 @@ public class UIParentTalk : MonoBehaviour {
     public void talkOver()
     {
         ParentTreeNode currentNode = ParentTalkManager.getInstance().talkTree.currentNode;
+        ParentTaskCardManager.getInstance().addNewCardList(taskIdList);
         if (ParentAppConfig.bAlone)
         {
             ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_TalkResult);

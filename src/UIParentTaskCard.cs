@@ -83,9 +83,8 @@ public class UIParentTaskCard : MonoBehaviour {
         lblLastDays.text = "" + card.insistDays;
         lblCompleteDays.text = "" + card.completeDays;
 
-        // The completed state always comes from currentTaskCard, even in mode 1, so it must not be
-        // null there.
-        if (ParentTaskCardManager.getInstance().currentTaskCard.isCompleteToday)
+        // The completed state comes from the card shown.
+        if (card.isCompleteToday)
         {
             sptFinishIcon.gameObject.SetActive(true);
             btnBack.gameObject.SetActive(true);
