@@ -47,6 +47,7 @@ public static class LoginScene
         comfirm.comfirmGo = Dialog("Comfirm", comfirm.gameObject, "btnOK", "btnCancel");
         UIParentLoading loading = Widget<UIParentLoading>("Loading", root);
         loading.loadingGo = Node("loadingGo", loading.gameObject);
+        loading.loadingGo.SetActive(false);
         Widget<UmengAnalysis>("Umeng", root);
         UIParentHeader header = Widget<UIParentHeader>("Header", root);
         header.menuGo = Node("Menu", header.gameObject);

@@ -122,10 +122,11 @@ public static class Host
     /// <summary>A user registered through NetTest, signed in, with its follow-up replies in.</summary>
     public static string SignUp(string tel, string pwd = "abc123")
     {
-        bool info = false;
+        bool info = false, progress = false;
         ParentEventManager.Instance.AddEvent("3", (e, a) => info = true);
+        ParentEventManager.Instance.AddEvent("14", (e, a) => progress = true);
         NetTest.userRegist(tel, pwd, string.Empty);
-        Until(() => info && !UIParentLoading.instance.loadingGo.activeSelf);
+        Until(() => info && progress);
         return ParentUser.getInstance().userID;
     }
 }
