@@ -4,14 +4,9 @@ using Xunit;
 public class AccountTests
 {
     // A user signed up first, when one is given, then the login scene.
-    static void LoginScreen(string tel = null, string pwd = "abc123")
+    public static void LoginScreen(string tel = null, string pwd = "abc123")
     {
-        Host.Reset();
-        if (tel != null)
-        {
-            Host.Show(Host.Load(ParentScenesManager.Scene_Main));
-            Host.SignUp(tel, pwd);
-        }
+        if (tel != null) Host.SignedUp(tel, pwd); else Host.Reset();
         Application.LoadLevel(ParentScenesManager.Scene_Login);
         Player.Step();
         LoginScene.Build();

@@ -39,17 +39,11 @@ public class FirstRunTests
         return new[] { ParentUser.getInstance().Sex, ParentUser.getInstance().age1, ParentUser.getInstance().age2 };
     }
 
-    static void SignedUp(string tel)
-    {
-        Host.Reset();
-        Host.Show(Host.Load(ParentScenesManager.Scene_Main));
-        Host.SignUp(tel);
-    }
 
     [Fact]
     public void FirstRunAsksSexAgeAndSubAgeThenOpensTheQuestionnaire()
     {
-        SignedUp("13700000001");
+        Host.SignedUp("13700000001");
         UIParentStartInfo s = StartInfo();
         Assert.Equal(new[] { true, false, false, false, false }, Shown(s));
         Host.Click(s.PanelChildSex.transform.Find("ButtonSexBoy"));
@@ -64,7 +58,7 @@ public class FirstRunTests
     [Fact]
     public void EditModeSendsOnlyThatPartAndReturns()
     {
-        SignedUp("13700000002");
+        Host.SignedUp("13700000002");
         UIParentStartInfo.pageMode = UIParentStartInfo.PageMode.ModifyInfo;
         UIParentStartInfo.oriScene = ParentScenesManager.Scene_UserInfo;
         UIParentStartInfo.panelName = UIParentStartInfo.PanelName.ChildAge;
@@ -102,7 +96,7 @@ public class FirstRunTests
     [Fact]
     public void QuestionnairePagesRememberChoicesAndSubmitTheCategoryMostChosen()
     {
-        SignedUp("13700000003");
+        Host.SignedUp("13700000003");
         GameObject root = Host.Load(ParentScenesManager.Scene_StartTest);
         UIParentStartTest t = Host.W<UIParentStartTest>("StartTest", root);
         t.pageGo = Host.Node("Page", t.gameObject);

@@ -119,6 +119,15 @@ public static class Host
         return UIUtil.LabelTextBold(plain);
     }
 
+    /// <summary>A new player and server, a scene with what every scene holds, and a user signed up
+    /// there.</summary>
+    public static void SignedUp(string tel, string pwd = "abc123")
+    {
+        Reset();
+        Show(Load(ParentScenesManager.Scene_Main));
+        SignUp(tel, pwd);
+    }
+
     /// <summary>A user registered through NetTest, signed in, with its follow-up replies in.</summary>
     public static string SignUp(string tel, string pwd = "abc123")
     {

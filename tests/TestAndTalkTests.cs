@@ -3,12 +3,6 @@ using Xunit;
 
 public class TestAndTalkTests
 {
-    static void SignedUp(string tel)
-    {
-        Host.Reset();
-        Host.Show(Host.Load(ParentScenesManager.Scene_Main));
-        Host.SignUp(tel);
-    }
 
     static UILabel Label(string name, GameObject parent)
     {
@@ -65,7 +59,7 @@ public class TestAndTalkTests
     [Fact]
     public void ScoredTestSendsTheTotalAndTheResultOpensTheServersTalk()
     {
-        SignedUp("13600000001");
+        Host.SignedUp("13600000001");
         ParentTestManager.getInstance().setProblemID(4);
         StartTest();
         UIParentTest t = TestScreen();
@@ -185,7 +179,7 @@ public class TestAndTalkTests
     [Fact]
     public void TalkPlaysLinesMovesOnAnswersAndSendsItsResult()
     {
-        SignedUp("13600000002");
+        Host.SignedUp("13600000002");
         ParentTalkManager.getInstance().talkID = 1;
         ParentTalkManager.getInstance().initTaklManager();
         UIParentTalk t = TalkScreen();
