@@ -197,6 +197,16 @@ public class ShellTests
         pages[1].SendMessage("OnDrag", new Vector2(3, 0));
         pages[1].SendMessage("OnPress");
         Assert.Equal(1, UIParentBanner.list_currentIndex);
+        for (int i = 0; i < 2; i++)
+        {
+            pages[1].SendMessage("OnPress");
+            pages[1].SendMessage("OnDrag", new Vector2(3, 0));
+            pages[1].SendMessage("OnPress");
+        }
+        Assert.Equal(0, UIParentBanner.list_currentIndex);
+        pages[2].SendMessage("OnPress");
+        pages[2].SendMessage("OnDrag", new Vector2(-3, 0));
+        pages[2].SendMessage("OnPress");
         Host.Click(pages[2]);
         Assert.Contains("Event:Banner_2", Umeng.Analytics.calls);
         Host.Frames(4, 1f);

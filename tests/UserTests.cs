@@ -206,8 +206,10 @@ public class UserTests
         AccountTests.LoginScreen("13400000004", "secret4");
         LoginScene.login.iptUserName.value = "13400000004";
         LoginScene.login.iptUserPwd.value = "secret4";
+        bool info = false;
+        ParentEventManager.Instance.AddEvent("3", (e, a) => info = true);
         LoginScene.login.loginDown();
-        Host.UntilScene(ParentScenesManager.Scene_TrainingInfo);
+        Host.Until(() => info && Application.loadedLevelName == ParentScenesManager.Scene_TrainingInfo);
 
         UIParentUserInfo u = UserInfo();
         Assert.Equal("头像 13400000004 婴幼儿 女", u.sptUserProfile.spriteName + " " + u.lblNickName.text + " " + u.lblAge.text + " " + u.lblSex.text);

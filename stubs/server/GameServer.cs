@@ -106,18 +106,26 @@ public class GameServer
             {
                 return;
             }
-            string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-            NameValueCollection form = HttpUtility.ParseQueryString(body);
-            string action = context.Request.Url.AbsolutePath.Trim('/').Split('/').Last();
-            string answer;
-            lock (users)
+            try
             {
-                answer = handle(action, form);
+                string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                NameValueCollection form = HttpUtility.ParseQueryString(body);
+                string action = context.Request.Url.AbsolutePath.Trim('/').Split('/').Last();
+                string answer;
+                lock (users)
+                {
+                    // A form missing a field the action reads is refused.
+                    try { answer = handle(action, form); } catch (Exception) { answer = reply(FAIL, null); }
+                }
+                byte[] bytes = Encoding.UTF8.GetBytes(answer);
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(answer);
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            catch (Exception)
+            {
+                // The client or the listener went away mid-request.
+            }
         }
     }
 
