@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class ParentGameFmlxManager {
 	static ParentGameFmlxManager instance;
-	public static int ITEM_COUNT = 9;
+	const int ITEM_COUNT = 9;
 
 	DictionaryList<int, string> itemData;
 	List<ParentGameFmlxItem> itemList_show;
