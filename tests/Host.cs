@@ -104,6 +104,15 @@ public static class Host
         Until(() => Application.loadedLevelName == scene);
     }
 
+    /// <summary>Sends a request and steps frames until the event its answer sends.</summary>
+    public static void Await(string eventId, Action request)
+    {
+        string args = "none";
+        ParentEventManager.Instance.AddEvent(eventId, (e, a) => args = a);
+        request();
+        Until(() => args != "none");
+    }
+
     /// <summary>The text of the tip showing, or null.</summary>
     public static string Tip
     {

@@ -12,18 +12,7 @@ public class TrainingTests
 
     static void Progress()
     {
-        bool done = false;
-        ParentEventManager.Instance.AddEvent("14", (e, a) => done = true);
-        NetTest.getTrainingProgress();
-        Host.Until(() => done);
-    }
-
-    static void Await(string eventId, System.Action request)
-    {
-        string args = "none";
-        ParentEventManager.Instance.AddEvent(eventId, (e, a) => args = a);
-        request();
-        Host.Until(() => args != "none");
+        Host.Await("14", NetTest.getTrainingProgress);
     }
 
     static string States(string lesson)
@@ -65,8 +54,8 @@ public class TrainingTests
     public void ProgressMarksPlayedGamesDoneAndOpensTheFirstUnplayed()
     {
         Host.SignedUp("13500000001");
-        Await("101", () => NetTest.game1Result("1:1|2:2"));
-        Await("103", () => NetTest.game3Result("1:1@2|2:3@18"));
+        Host.Await("101", () => NetTest.game1Result("1:1|2:2"));
+        Host.Await("103", () => NetTest.game3Result("1:1@2|2:3@18"));
         Progress();
         Assert.Equal("1Over 2Start", States("1"));
         Assert.Equal("3Over 4Start", States("2"));
@@ -121,8 +110,8 @@ public class TrainingTests
     public void LessonInfoShowsGamesByStateStartsThemAndReviewsResults()
     {
         Host.SignedUp("13500000002");
-        Await("101", () => NetTest.game1Result("1:1|2:2"));
-        Await("104", () => NetTest.game4Result("1:1|2:1|3:2", "1"));
+        Host.Await("101", () => NetTest.game1Result("1:1|2:2"));
+        Host.Await("104", () => NetTest.game4Result("1:1|2:1|3:2", "1"));
         Progress();
         UIParentTrainingInfo info = LessonInfo("1");
         Assert.Equal(new[] { "1父母类型 Redo Review Finished 课时底板", "2问题评估 Start 课时底板" }, System.Array.ConvertAll(Rows(info), Row));
@@ -383,15 +372,15 @@ public class TrainingTests
     public void Games2To5ResultsAndReviewsLandInTheirManagers()
     {
         Host.SignedUp("13500000004");
-        Await("102", () => NetTest.game2Result("1:2|2:1"));
+        Host.Await("102", () => NetTest.game2Result("1:2|2:1"));
         Assert.Equal("1:2|2:1", ParentGameWtpgsManager.getInstance().progressStr);
-        Await("103", () => NetTest.game3Result("1:1@2|2:3@18|3:0@"));
+        Host.Await("103", () => NetTest.game3Result("1:1@2|2:3@18|3:0@"));
         Assert.Equal(20, ParentGameXnalManager.getInstance().resultScore);
         Assert.Equal("1:1@2|2:3@18|3:0@", ParentGameXnalManager.getInstance().progressStr);
-        Await("104", () => NetTest.game4Result("1:1|2:0", "1"));
+        Host.Await("104", () => NetTest.game4Result("1:1|2:0", "1"));
         Assert.Equal("1", ParentGameTxyManager.getInstance().resultScore);
         Assert.Equal("试着听听孩子没说出来的话。", ParentGameTxyManager.getInstance().resultStr);
-        Await("105", () => NetTest.game5Result("1:1|2:1|3:1"));
+        Host.Await("105", () => NetTest.game5Result("1:1|2:1|3:1"));
         Assert.Equal(60, ParentGameRnlManager.getInstance().resultScore);
         Assert.Equal(new[] { "EventEnd:Game_2", "EventEnd:Game_3", "EventEnd:Game_4", "EventEnd:Game_5" },
             Umeng.Analytics.calls.FindAll(c => c.StartsWith("EventEnd")));
@@ -401,10 +390,10 @@ public class TrainingTests
         ParentGameRnlManager.getInstance().resultScore = 0;
         string reviewed = null;
         ParentEventManager.Instance.AddEvent("100", (e, a) => reviewed = a);
-        Await("105", () => NetTest.getLastGameResults("5"));
+        Host.Await("105", () => NetTest.getLastGameResults("5"));
         Assert.Equal("5", reviewed);
         Assert.Equal(60, ParentGameRnlManager.getInstance().resultScore);
-        Await("106", () => NetTest.getTxySceneList());
+        Host.Await("106", () => NetTest.getTxySceneList());
         Assert.Equal(new[] { "1孩子在商场想要玩具商场", "2孩子不肯写作业书房" },
             ParentGameTxyManager.getInstance().talkInfoList.ConvertAll(i => i.talkID + i.talkName + i.talkBg));
     }
@@ -421,7 +410,7 @@ public class TrainingTests
         Assert.Equal(ParentScenesManager.Scene_GameFmlx, Application.loadedLevelName);
         Assert.True(ParentDayProgressManager.getInstance().isInDayProgress);
         Host.Show(LoginScene.BuildShell());
-        Await("101", () => NetTest.game1Result("1:1|2:2"));
+        Host.Await("101", () => NetTest.game1Result("1:1|2:2"));
         Game1Result().btnNextDown();
         Player.Step();
         Assert.Equal(ParentScenesManager.Scene_TaskCard, Application.loadedLevelName);

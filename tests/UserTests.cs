@@ -77,10 +77,7 @@ public class UserTests
 
     static void Finish(int card)
     {
-        bool done = false;
-        ParentEventManager.Instance.AddEvent("13", (e, a) => done = true);
-        NetTest.taskFinish(card);
-        Host.Until(() => done);
+        Host.Await("13", () => NetTest.taskFinish(card));
     }
 
     [Fact]
@@ -193,13 +190,6 @@ public class UserTests
         panel.transform.Find(input).GetComponent<UIInput>().value = text;
     }
 
-    static void InfoReply()
-    {
-        bool info = false;
-        ParentEventManager.Instance.AddEvent("3", (e, a) => info = true);
-        Host.Until(() => info);
-    }
-
     [Fact]
     public void UserInfoEditsAreSentAndComeBackUnchanged()
     {
@@ -215,16 +205,17 @@ public class UserTests
         Assert.Equal("头像 13400000004 婴幼儿 女", u.sptUserProfile.spriteName + " " + u.lblNickName.text + " " + u.lblAge.text + " " + u.lblSex.text);
         Host.Click(u.sptUserProfile);
         Assert.True(u.goUserProfilePanel.activeSelf);
-        Host.Click(u.goUserProfilePanel.transform.Find("userProfile2"));
+        Host.Await("3", () =>
+        {
+            Host.Click(u.goUserProfilePanel.transform.Find("userProfile2"));
+            ParentUser.getInstance().profileID = 0;
+        });
         Assert.False(u.goUserProfilePanel.activeSelf);
-        ParentUser.getInstance().profileID = 0;
-        InfoReply();
         Assert.Equal("爸爸-2", u.sptUserProfile.spriteName);
 
         Host.Click(u.lblNickName);
         Type(u.goNickNamePanel, "IptNickName", "小明妈妈 ");
-        Host.Click(u.goNickNamePanel.transform.Find("BtnDown"));
-        InfoReply();
+        Host.Await("3", () => Host.Click(u.goNickNamePanel.transform.Find("BtnDown")));
         Assert.Equal("小明妈妈", u.lblNickName.text);
 
         Host.Click(u.lblPwd);
