@@ -10,7 +10,7 @@ public class ParentGameFmlxManager {
 
 	DictionaryList<int, string> itemData;
 	List<ParentGameFmlxItem> itemList_show;
-	DictionaryList<int, int> progressList;
+	Dictionary<int, int> progressList;
 	int currentIndex;
 
 	public string progressStr;
@@ -31,7 +31,7 @@ public class ParentGameFmlxManager {
 			itemData.Add(int.Parse(_s.Split(',')[0]), _s);
 		}
 		itemList_show = new List<ParentGameFmlxItem>();
-		progressList = new DictionaryList<int, int>();
+		progressList = new Dictionary<int, int>();
 		newItem();
 	}
 
@@ -76,10 +76,7 @@ public class ParentGameFmlxManager {
 
 	//choice: 1是，2否
 	public void setProgress(int id, int choice){
-		if(progressList.keyList.Contains(id)){
-			progressList.Remove(id);
-		}
-		progressList.Add(id, choice);
+		progressList[id] = choice;
 	}
 
 	public bool isLastItem(){
@@ -90,7 +87,7 @@ public class ParentGameFmlxManager {
 	public string getProgressContent(){
 		string _strRtn = string.Empty;
 		foreach(ParentGameFmlxItem _item in itemList_show){
-			int choice = progressList.keyList.Contains(_item.id) ? progressList.getValue(_item.id) : 0;
+			int choice = progressList.ContainsKey(_item.id) ? progressList[_item.id] : 0;
 			_strRtn += _item.id + ":" + choice + "|";
 		}
 		if(_strRtn.Length >= 1){
@@ -106,7 +103,7 @@ public class ParentGameFmlxManager {
 			init();
 		}
 		itemList_show = new List<ParentGameFmlxItem>();
-		progressList = new DictionaryList<int, int>();
+		progressList = new Dictionary<int, int>();
 		foreach(string _item in progressStr.Split('|')){
 			string[] _result = _item.Split(':');
 			int id = int.Parse(_result[0]);
