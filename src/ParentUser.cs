@@ -122,7 +122,7 @@ public class ParentUser {
 		age2 = jsondata["ageType2"]==null?0:int.Parse(jsondata["ageType2"].ToString());
 		sex = jsondata["sex"]==null?0:int.Parse(jsondata["sex"].ToString());
 		name = jsondata["tel"]==null?string.Empty:jsondata["tel"].ToString();
-		guide = 1;
+		guide = jsondata["guide"]==null?0:int.Parse(jsondata["guide"].ToString());
 		satisfactionValue = jsondata["satisfaction"]==null?0:int.Parse(jsondata["satisfaction"].ToString());
 		score = jsondata["userScore"]==null?0:float.Parse(jsondata["userScore"].ToString());
 		insistValue = jsondata["persist"]==null?0:int.Parse(jsondata["persist"].ToString());

@@ -94,7 +94,7 @@ public class AccountTests
         Host.Until(() => codeSent);
         LoginScene.register.iptUserPwd.value = "secret4";
         LoginScene.register.registerDown();
-        Host.UntilScene(ParentScenesManager.Scene_Main);
+        Host.UntilScene(ParentScenesManager.Scene_StartInfo);
         Assert.Equal("13800000004", ParentUser.getInstance().Name);
         Assert.Equal("secret4", ParentUser.getInstance().Pwd);
         Assert.Equal(ParentUser.LoginType.Login, ParentUser.getInstance().loginStatus);

@@ -131,8 +131,8 @@ public class FirstRunTests
         Assert.Equal(new[] { false, true, true, false, false }, System.Array.ConvertAll(Items(t), i => i.BSelected));
         t.SubmitDown();
         Assert.Equal(4, ParentAppStartTest.getInstance().testResult);
-        Assert.Equal(1, ParentUser.getInstance().guide);
         Host.UntilScene(ParentScenesManager.Scene_Problems);
+        Assert.Equal(1, ParentUser.getInstance().guide);
     }
 
     static UIProblemList ProblemList(int testResult)

@@ -236,7 +236,7 @@ public class GameServer
         int finished = user.tasks.Values.Sum(t => t.totalDay);
         int persist = user.tasks.Values.Select(t => t.continueDay).DefaultIfEmpty(0).Max();
         return obj("userId", user.id, "userName", user.name, "userPic", user.pic, "ageType1", user.age1, "ageType2", user.age2,
-            "sex", user.sex, "tel", user.tel, "satisfaction", user.satisfaction, "userScore", finished * 10, "persist", persist,
+            "sex", user.sex, "tel", user.tel, "guide", user.guide, "satisfaction", user.satisfaction, "userScore", finished * 10, "persist", persist,
             "level", 1 + finished / 5);
     }
 
