@@ -90,6 +90,8 @@ public class ParentTestManager{
 			if (ParentAppConfig.bAlone) {
 				resultTitle = testResultTitle;
 				resultContent = testResultStr;
+				// No server picks the talk here, so the first talk title is used.
+				ParentTalkManager.getInstance ().talkID = ParentTalkManager.getInstance ().talkTitleList.getValueByIndex (0).talkID;
 				//跳转到结果页面
 				ParentScenesManager.getInstance ().gotoScene (ParentScenesManager.Scene_TestResult);
 			} else {
@@ -149,11 +151,11 @@ public class ParentTestManager{
 	public string testResultTitle {
 		get{
 			string retStr = string.Empty;
-			if (resultScore >= 12 && resultScore <= 18) {
+			if (resultScore >= 12 && resultScore < 18) {
 				retStr = TestResultTitle [0];
-			} else if (resultScore > 18 && resultScore <= 24) {
+			} else if (resultScore >= 18 && resultScore < 24) {
 				retStr = TestResultTitle [1];
-			} else if (resultScore > 24 && resultScore <= 30) {
+			} else if (resultScore >= 24 && resultScore < 30) {
 				retStr = TestResultTitle [2];
 			} else {
 				retStr = TestResultTitle [3];

@@ -108,13 +108,17 @@ public class TestAndTalkTests
         UIParentTestResult r = ResultScreen();
         Assert.Equal("沟通大师", r.lblResultTitle.text);
         Assert.Equal("\r\n·" + ParentTestManager.TestResult[0] + "\r\n", r.lblResultContent.text);
+        r.IntroStartDown();
+        Player.Step();
+        Assert.Equal(ParentScenesManager.Scene_Talk, Application.loadedLevelName);
+        Assert.Equal("孩子在商场想要玩具", ParentTalkManager.getInstance().talkDes);
     }
 
     [Fact]
     public void StandaloneTotalsReachEveryBand()
     {
         Host.Reset();
-        int[][] cases = { new[] { 2, 0, 0 }, new[] { 3, 1, 0 }, new[] { 4, 2, 1 }, new[] { 5, 3, 2 } };
+        int[][] cases = { new[] { 2, 0 }, new[] { 3, 1 }, new[] { 4, 2 }, new[] { 5, 3 } };
         foreach (int[] c in cases)
         {
             ParentTestManager m = ParentTestManager.getInstance();
@@ -122,7 +126,7 @@ public class TestAndTalkTests
             foreach (ParentTestQuestion q in m.questionList) q.resultScore = q.answerlist.Find(a => a.score == c[0]).score;
             Assert.Equal(6 * c[0], m.ResultScore);
             Assert.Equal(ParentTestManager.TestResult[c[1]], m.testResultStr);
-            Assert.Equal(ParentTestManager.TestResultTitle[c[2]], m.testResultTitle);
+            Assert.Equal(ParentTestManager.TestResultTitle[c[1]], m.testResultTitle);
         }
     }
 
@@ -155,7 +159,7 @@ public class TestAndTalkTests
         t.confirmObj = Host.Node("Confirm", t.gameObject);
         Host.W<UIButton>("Ok", t.confirmObj);
         t.lblConfirm = Label("ConfirmText", t.confirmObj);
-        t.satisfactionValue = Host.W<UIValueStar>("Stars", t.gameObject);
+        t.satisfactionValue = UserTests.Stars("Stars", t.gameObject, 100);
         t.lblTalkTitle = Label("Title", t.gameObject);
         t.bgBig = Host.Node("BgBig", t.gameObject);
         t.bgSmall = Host.Node("BgSmall", t.gameObject);
@@ -203,6 +207,7 @@ public class TestAndTalkTests
 
         Host.Click(t.answerTalkBtnList[1]);
         Assert.Equal(30, ParentTalkManager.getInstance().IntimacyValue);
+        Assert.Equal(2, UserTests.Lit(t.satisfactionValue));
         Host.Until(() => t.btnResult.activeSelf, 0.1f);
         Assert.False(t.answerListGo.activeSelf);
         t.resultDown();

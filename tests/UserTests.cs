@@ -3,14 +3,15 @@ using Xunit;
 
 public class UserTests
 {
-    static UIValueStar Stars(string name, GameObject parent)
+    internal static UIValueStar Stars(string name, GameObject parent, int max = 5)
     {
         UIValueStar stars = Host.W<UIValueStar>(name, parent);
+        stars.maxNum = max;
         for (int i = 0; i < 5; i++) Host.W<UISprite>("Star" + i, stars.gameObject);
         return stars;
     }
 
-    static int Lit(UIValueStar stars)
+    internal static int Lit(UIValueStar stars)
     {
         return stars.GetComponentsInChildren<UISprite>().Length;
     }
@@ -39,7 +40,7 @@ public class UserTests
         GameObject root = Host.Load(ParentScenesManager.Scene_UserCenter);
         UIParentUserCenter u = Host.W<UIParentUserCenter>("UserCenter", root);
         u.lblUserName = Host.W<UILabel>("Name", root);
-        u.starSatisfaction = Stars("Satisfaction", root);
+        u.starSatisfaction = Stars("Satisfaction", root, 100);
         u.lblAllScore = Host.W<UILabel>("Score", root);
         u.lblInsistValue = Host.W<UILabel>("Insist", root);
         u.lblLevel = Host.W<UILabel>("Level", root);
@@ -85,9 +86,11 @@ public class UserTests
     {
         Host.SignedUp("13400000001");
         Finish(1);
+        Host.Await("9", () => NetTest.talkResult(1, 20));
+        Host.Await("9", () => NetTest.talkResult(2, 0));
         UIParentUserCenter u = UserCenter();
         Assert.Equal("13400000001 10 1 1", u.lblUserName.text + " " + u.lblAllScore.text + " " + u.lblInsistValue.text + " " + u.lblLevel.text);
-        Assert.Equal(5, Lit(u.starSatisfaction));
+        Assert.Equal(1, Lit(u.starSatisfaction));
         Assert.Equal(new[] { "认真听孩子说话 0 15.5 3", "和孩子约定规则 0 20 4" }, Tasks(u));
         Assert.Equal(246f - 117, u.taskItemContainer.GetComponentsInChildren<UITaskItem>()[1].transform.localPosition.y);
         Host.Click(u.tabManager.transform.GetChild(1));

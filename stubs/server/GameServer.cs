@@ -55,7 +55,7 @@ public class GameServer
     class User
     {
         public string id, tel, password, name = string.Empty;
-        public int pic, age1, age2, sex, guide, satisfaction = 50;
+        public int pic, age1, age2, sex, guide;
         public readonly Dictionary<int, TaskState> tasks = new Dictionary<int, TaskState>();
         public readonly List<string> games = new List<string>();
         public readonly Dictionary<string, object> lastResults = new Dictionary<string, object>();
@@ -236,8 +236,14 @@ public class GameServer
         int finished = user.tasks.Values.Sum(t => t.totalDay);
         int persist = user.tasks.Values.Select(t => t.continueDay).DefaultIfEmpty(0).Max();
         return obj("userId", user.id, "userName", user.name, "userPic", user.pic, "ageType1", user.age1, "ageType2", user.age2,
-            "sex", user.sex, "tel", user.tel, "guide", user.guide, "satisfaction", user.satisfaction, "userScore", finished * 10, "persist", persist,
+            "sex", user.sex, "tel", user.tel, "guide", user.guide, "satisfaction", satisfaction(user), "userScore", finished * 10, "persist", persist,
             "level", 1 + finished / 5);
+    }
+
+    // The mean of the user's talk scores, 50 before any talk.
+    static int satisfaction(User user)
+    {
+        return user.sceneScores.Count == 0 ? 50 : (int)Math.Round(user.sceneScores.Values.Average(), MidpointRounding.AwayFromZero);
     }
 
     static string questionList(string classifyId)
