@@ -58,15 +58,21 @@ public class ParentScenesManager {
 		Debug.Log("SceneLoaded:" + Application.loadedLevelName);
 	}
 
-	//压入页面，不连续压入同一页面
+	//压入页面；页面已在栈中时，移除它上面的页面
 	public void pushScene(string sceneName){
-		if(sceneStack.Count == 0 || sceneStack[sceneStack.Count - 1] != sceneName){
+		int index = sceneStack.IndexOf(sceneName);
+		if(index < 0){
 			sceneStack.Add(sceneName);
+		}else{
+			sceneStack.RemoveRange(index + 1, sceneStack.Count - index - 1);
 		}
 	}
 
-	//弹出当前页面，返回上一个页面；没有上一个页面时返回null
+	//弹出当前页面，返回上一个页面；当前页面不在栈顶时返回栈顶而不弹出；没有上一个页面时返回null
 	public string popScene(){
+		if(sceneStack.Count > 0 && sceneStack[sceneStack.Count - 1] != Application.loadedLevelName){
+			return sceneStack[sceneStack.Count - 1];
+		}
 		if(sceneStack.Count < 2){
 			return null;
 		}

@@ -72,6 +72,34 @@ public class ShellTests
     }
 
     [Fact]
+    public void BackInATalkReturnsToTheSceneThatOpenedIt()
+    {
+        Host.Reset();
+        ParentUser.getInstance().loginStatus = ParentUser.LoginType.Login;
+        Open(ParentScenesManager.Scene_Main);
+        Open(ParentScenesManager.Scene_Problems);
+        Open(ParentScenesManager.Scene_TalkList);
+        Open(ParentScenesManager.Scene_Talk);
+        Header.BackBtnDown();
+        Player.Step();
+        Assert.Equal(ParentScenesManager.Scene_TalkList, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void BackAfterFinishingACardGoesWhereTheUserCentresBackWent()
+    {
+        Host.SignedUp("13400000009");
+        Host.Click(UserTests.UserCenter().taskItemContainer.GetComponentsInChildren<UITaskItem>()[0]);
+        Player.Step();
+        Host.Click(UserTests.TaskCardScreen().btnFinish);
+        Host.UntilScene(ParentScenesManager.Scene_UserCenter);
+        UserTests.UserCenter();
+        Header.BackBtnDown();
+        Player.Step();
+        Assert.Equal(ParentScenesManager.Scene_Main, Application.loadedLevelName);
+    }
+
+    [Fact]
     public void HeaderMenuEntriesFollowTheLoginState()
     {
         Host.Reset();

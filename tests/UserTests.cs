@@ -35,7 +35,7 @@ public class UserTests
         return c;
     }
 
-    static UIParentUserCenter UserCenter()
+    internal static UIParentUserCenter UserCenter()
     {
         GameObject root = Host.Load(ParentScenesManager.Scene_UserCenter);
         UIParentUserCenter u = Host.W<UIParentUserCenter>("UserCenter", root);
