@@ -823,6 +823,7 @@ public class NetTest
 
         // Sent for every response, success or not, with the game id as the argument. Ids other
         // than "1" to "5" reach only this event.
+        UIParentLoading.instance.hide();
         ParentEventManager.Instance.SendEvent("100",lastGameId);
     }
 

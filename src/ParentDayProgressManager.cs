@@ -67,6 +67,14 @@ public class ParentDayProgressManager {
 	
 	//data 表示跳转到的目标界面
 	public void startGame(string data){
+		// The game becomes current in the lesson that holds it, which its result pages read.
+		ParentTrainingManager.getInstance().initTrainingList();
+		foreach(ParentTraining training in ParentTrainingManager.getInstance().trainingList.dictionary.Values){
+			if(training.gameList.keyList.Contains(data)){
+				ParentTrainingManager.getInstance().CurrentTraining = training;
+				training.CurrentGameID = data;
+			}
+		}
 		// Only game data 1 and 2 lead anywhere; other values stay on the current scene.
 		if(data == "1"){
 			ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_GameFmlx);

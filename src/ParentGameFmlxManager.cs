@@ -41,9 +41,11 @@ public class ParentGameFmlxManager {
 		}
 	}
 
-	//下一个新题目
+	//下一个新题目；后面已有题目时回到最新的题目
 	public void newItem(){
-		addShowItem(itemData.getValueByIndex(itemList_show.Count));
+		if(!canNext()){
+			addShowItem(itemData.getValueByIndex(itemList_show.Count));
+		}
 		currentIndex = itemList_show.Count - 1;
 	}
 

@@ -209,10 +209,10 @@ public class ParentGameXnalManager {
 			string _itemId = _result[0];
 
 			int emotionType = int.Parse(_result[1].Split('@')[0]);
-			// An item saved with no words gives an empty segment, and int.Parse on it throws.
+			// An item saved with no words gives no words.
 			string _emotionWordList = _result[1].Split('@')[1];
 			//1_2_3
-			string[] _wordIndexs = _emotionWordList.Split('_');
+			string[] _wordIndexs = _emotionWordList.Split(new char[]{'_'}, System.StringSplitOptions.RemoveEmptyEntries);
 			List<int> _emotionWords = new List<int>();
 			foreach(string _s in _wordIndexs){
 				_emotionWords.Add(int.Parse(_s));
@@ -222,7 +222,10 @@ public class ParentGameXnalManager {
 			// nothing.
 			ParentGameXnalItem _item1 = itemList_all.getValue(_itemId);
 			_item1.emotionTypeSelectedIndex = emotionType;
-			setChoise(_item1,emotionType,_emotionWords);
+			// Type 0 is an item left unanswered, which keeps no choice.
+			if(emotionType > 0){
+				setChoise(_item1,emotionType,_emotionWords);
+			}
 			itemList_show.Add(_item1);
 		}
 	}

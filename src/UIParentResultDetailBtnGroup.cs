@@ -32,8 +32,11 @@ public class UIParentResultDetailBtnGroup : MonoBehaviour {
 	
 
 	public void NextDown(){
-		ParentGameManager.getInstance ().startNextGameInTraining ();
-	
+		if (ParentDayProgressManager.getInstance ().isInDayProgress) {
+			ParentDayProgressManager.getInstance ().nextProgress ();
+		} else {
+			ParentGameManager.getInstance ().startNextGameInTraining ();
+		}
 	}
 
 	public void RedoDown(){

@@ -112,6 +112,7 @@ public class TrainingTests
         Host.SignedUp("13500000002");
         Host.Await("101", () => NetTest.game1Result("1:1|2:2"));
         Host.Await("104", () => NetTest.game4Result("1:1|2:1|3:2", "1"));
+        Host.Await("9", () => NetTest.talkResult(1, 20));
         Progress();
         UIParentTrainingInfo info = LessonInfo("1");
         Assert.Equal(new[] { "1父母类型 Redo Review Finished 课时底板", "2问题评估 Start 课时底板" }, System.Array.ConvertAll(Rows(info), Row));
@@ -144,6 +145,11 @@ public class TrainingTests
         Rows(info)[0].reveiewDown();
         Host.UntilScene(ParentScenesManager.Scene_GameFmlxResult);
         Assert.Equal("1:1|2:2", ParentGameFmlxManager.getInstance().progressStr);
+
+        info = LessonInfo("4");
+        Assert.Contains("Review", Row(Rows(info)[0]));
+        Host.Await("100", () => Rows(info)[0].reveiewDown());
+        Assert.False(UIParentLoading.instance.loadingGo.activeSelf);
     }
 
     [Fact]
@@ -246,10 +252,13 @@ public class TrainingTests
         g.nextBtnDown();
         Assert.Equal("3", g.lblIndex.text);
         Assert.False(g.btnNext.gameObject.activeSelf);
+        g.preBtnDown();
+        g.yesBtnDown();
+        Assert.Equal("3", g.lblIndex.text);
         for (int i = 0; i < 7; i++) g.noBtnDown();
         Assert.Equal("9", g.lblIndex.text);
         Host.UntilScene(ParentScenesManager.Scene_GameFmlxResult);
-        Assert.Equal("1:1|2:2|3:2|4:2|5:2|6:2|7:2|8:2|9:2", ParentGameFmlxManager.getInstance().progressStr);
+        Assert.Equal("1:1|2:1|3:2|4:2|5:2|6:2|7:2|8:2|9:2", ParentGameFmlxManager.getInstance().progressStr);
         Assert.Contains("EventEnd:Game_1", Umeng.Analytics.calls);
 
         UIParentFmlxResult r = Game1Result();
@@ -350,15 +359,15 @@ public class TrainingTests
         Host.Reset();
         ParentGameXnalManager m = ParentGameXnalManager.getInstance();
         m.init();
-        while (true)
+        m.setClick(1, new List<int>());
+        for (int i = 0; i < 3; i++)
         {
-            Answer(m, m.index % 2 == 0);
-            if (m.isLast()) break;
             m.next();
+            Answer(m, true);
         }
         Assert.True(m.isOver());
         string progress = m.getProgressContent();
-        Assert.Matches(@"^(\d+:\d@\d+(_\d+)*\|){9}\d+:\d@\d+(_\d+)*$", progress);
+        Assert.Matches(@"^\d+:1@\|(\d+:\d@\d+(_\d+)*\|){3}(\d+:0@\|){5}\d+:0@$", progress);
         List<ParentGameXnalItem> shown = m.itemList_show;
         List<string> chosen = shown.ConvertAll(i => i.itemId + i.emotionTypeSelected + string.Join(",", i.emotionWordsSelected));
         m.init();
@@ -411,7 +420,11 @@ public class TrainingTests
         Assert.True(ParentDayProgressManager.getInstance().isInDayProgress);
         Host.Show(LoginScene.BuildShell());
         Host.Await("101", () => NetTest.game1Result("1:1|2:2"));
-        Game1Result().btnNextDown();
+        Game1Result().btnDetailDown();
+        Player.Step();
+        UIParentResultDetailBtnGroup buttons = DetailButtons();
+        Assert.Equal("gameStateOver", Shown(buttons));
+        buttons.NextDown();
         Player.Step();
         Assert.Equal(ParentScenesManager.Scene_TaskCard, Application.loadedLevelName);
         Assert.Equal(2, UIParentTaskCard.showMode);
