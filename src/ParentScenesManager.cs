@@ -58,8 +58,11 @@ public class ParentScenesManager {
 		Debug.Log("SceneLoaded:" + Application.loadedLevelName);
 	}
 
-	//压入页面；页面已在栈中时，移除它上面的页面
+	//压入页面；首页和训练页为根页面，压入时页面栈从它重新开始；页面已在栈中时，移除它上面的页面
 	public void pushScene(string sceneName){
+		if(sceneName == Scene_Main || sceneName == Scene_TrainingInfo){
+			sceneStack.Clear();
+		}
 		int index = sceneStack.IndexOf(sceneName);
 		if(index < 0){
 			sceneStack.Add(sceneName);

@@ -100,6 +100,21 @@ public class ShellTests
     }
 
     [Fact]
+    public void MainStartsTheBackStackAgainAfterTheFirstRun()
+    {
+        Host.Reset();
+        ParentUser.getInstance().loginStatus = ParentUser.LoginType.Login;
+        foreach (string scene in new[] { "Login", "StartInfo", "StartTest", "Problems", "Main" }) Open(scene);
+        Header.TestListDown();
+        Player.Step();
+        Host.Show(LoginScene.BuildShell());
+        Assert.True(Header.btnBack.activeSelf);
+        Header.BackBtnDown();
+        Player.Step();
+        Assert.Equal(ParentScenesManager.Scene_Main, Application.loadedLevelName);
+    }
+
+    [Fact]
     public void HeaderMenuEntriesFollowTheLoginState()
     {
         Host.Reset();
