@@ -31,8 +31,7 @@ public class NetTest
     public static void getClassifyList()
     {
         Debug.Log("getClassifyList...");
-        // Sends no parameters. The callback forwards args straight to ParentHallData without
-        // checking resultCode.
+        // Sends no parameters. On success the callback forwards args straight to ParentHallData.
         string url = ParentHttpTools.CalcNormalHeader("classifyList");
         HttpHelper.Post(url, null, null, OnProblemListResponse);
         UIParentLoading.instance.show();
@@ -40,6 +39,12 @@ public class NetTest
 
     private static void OnProblemListResponse(DictionaryList<string, string> param, JsonData body, string resultCode,JsonData args)
     {
+        if (resultCode != "100000")
+        {
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+            return;
+        }
         ParentHallData.getInstance().initProblemList(args);
 
         ParentEventManager.Instance.SendEvent("1", null);
@@ -63,6 +68,12 @@ public class NetTest
 
     private static void OnAutoUserLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
+        if (resultCode != "100000")
+        {
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+            return;
+        }
         Debug.Log("uid:"+args["userId"].ToString());
         ParentUser.getInstance().userID = args["userId"].ToString();
         // Marking the session as AutoLogin keeps UmengAnalysis.userLogin from signing this user
@@ -99,10 +110,15 @@ public class NetTest
     private static void OnUserInfoGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnUserInfoGetResponse...");
+        if (resultCode != "100000")
+        {
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+            return;
+        }
         Debug.Log("uid:" + args["userId"].ToString());
 
-        // The profile is rebuilt from the response whatever resultCode is, so args must carry the
-        // fields initData reads.
+        // The profile is rebuilt from the response, so args must carry the fields initData reads.
         ParentUser.getInstance().initData(args);
 
         ParentEventManager.Instance.SendEvent("3", null);
@@ -130,6 +146,12 @@ public class NetTest
     private static void OnUserInfoUpdateResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnUserInfoUpdateResponse...");
+        if (resultCode != "100000")
+        {
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+            return;
+        }
 
         // Re-reads the profile so local data matches the server. Event "3" fires again when that
         // answer comes back.
@@ -465,7 +487,12 @@ public class NetTest
     private static void OnTaskGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnTaskGetResponse...");
-        // The task cards are rebuilt without checking resultCode.
+        if (resultCode != "100000")
+        {
+            UIParentLoading.instance.hide();
+            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+            return;
+        }
         ParentTaskCardManager.getInstance().initTaskCardList(args);
 
         ParentEventManager.Instance.SendEvent("12", null);
@@ -762,9 +789,8 @@ public class NetTest
     }
 
     /// <summary>
-    /// The game id of the most recent getLastGameResults call. The shared callback reads it to
-    /// route the response. A second call made before the first answer arrives overwrites it, and
-    /// both responses are then routed as the second game.
+    /// The game id of the most recent getLastGameResults call. The shared callback routes each
+    /// response by the game id its own request sent.
     /// </summary>
     public static string lastGameId;
 
@@ -800,23 +826,24 @@ public class NetTest
     /// </summary>
     private static void OnLastGameResultsResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
-        if (lastGameId == "1")
+        string gameId = param.getValue("gameid");
+        if (gameId == "1")
         {
             OnGame1ResultResponse(param, body, resultCode, args);
         }
-        else if(lastGameId == "2")
+        else if(gameId == "2")
         {
             OnGame2ResultResponse(param, body, resultCode, args);
         }
-        else if(lastGameId == "3")
+        else if(gameId == "3")
         {
             OnGame3ResultResponse(param, body, resultCode, args);
         }
-        else if(lastGameId == "4")
+        else if(gameId == "4")
         {
             OnGame4ResultResponse(param, body, resultCode, args);
         }
-        else if(lastGameId == "5")
+        else if(gameId == "5")
         {
             OnGame5ResultResponse(param, body, resultCode, args);
         }
@@ -824,7 +851,7 @@ public class NetTest
         // Sent for every response, success or not, with the game id as the argument. Ids other
         // than "1" to "5" reach only this event.
         UIParentLoading.instance.hide();
-        ParentEventManager.Instance.SendEvent("100",lastGameId);
+        ParentEventManager.Instance.SendEvent("100",gameId);
     }
 
     public static void getTxySceneList()

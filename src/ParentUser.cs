@@ -15,7 +15,7 @@ public class ParentUser {
 	public string userID = string.Empty;
 
 	//非严格意义上的“真实姓名”，不能保证唯一
-	private string name = string.Empty;
+	private string name = PlayerPrefs.GetString ("USER_NAME");
 
 	//昵称
 	public string nickName = "default";
@@ -95,7 +95,6 @@ public class ParentUser {
 
 	public string Name{
 		get{
-			name = PlayerPrefs.GetString ("USER_NAME");
 			return name;
 		}
 		set{
@@ -106,12 +105,12 @@ public class ParentUser {
 
 	public string Pwd{
 		get{
-			pwd = PlayerPrefs.GetString ("USER_PWD");
 			return pwd;
 		}
 		set{
+			// Kept for this run only; a password stored in plain text by an earlier version is removed.
 			pwd = value;
-			PlayerPrefs.SetString ("USER_PWD", pwd);
+			PlayerPrefs.DeleteKey ("USER_PWD");
 		}
 	}
 

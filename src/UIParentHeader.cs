@@ -59,9 +59,8 @@ public class UIParentHeader : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey fires on every frame the key is held, so the confirm dialog can be re-shown
-		// repeatedly.
-		if(Input.GetKey(KeyCode.Escape))   
+		// GetKeyDown fires once per press, so holding the key shows the confirm dialog once.
+		if(Input.GetKeyDown(KeyCode.Escape))   
 		{   
 			if(Application.loadedLevelName == ParentScenesManager.Scene_Main
 			   || Application.loadedLevelName == ParentScenesManager.Scene_Login

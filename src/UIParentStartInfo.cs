@@ -47,7 +47,7 @@ public class UIParentStartInfo : MonoBehaviour {
         PanelChildAge.SetActive(true);
         PanelChildAgeSub1.SetActive(true);
         PanelChildAgeSub2.SetActive(true);
-        PanelChildAgeSub2.SetActive(true);
+        PanelChildAgeSub3.SetActive(true);
 
         UIEventListener.Get(PanelChildSex.transform.FindChild("ButtonSexBoy").gameObject).onClick=SexSelected;
         UIEventListener.Get(PanelChildSex.transform.FindChild("ButtonSexGirl").gameObject).onClick=SexSelected;

@@ -133,8 +133,8 @@ public class UIParentUserCenter : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs currentTaskCard set beforehand; the card is dropped from taskCardList only, not from
-    /// the to-do or finished ID lists.
+    /// Needs currentTaskCard set beforehand; the card is dropped from taskCardList and from the
+    /// to-do and finished ID lists.
     /// </summary>
     public void OnConfirmComplete()
     {
@@ -143,6 +143,8 @@ public class UIParentUserCenter : MonoBehaviour
         print("OnConfirmComplete  id:" + tmpId);
         ParentTaskCardManager.getInstance().currentTaskCard = null;
         ParentTaskCardManager.getInstance().taskCardList.Remove(tmpId);
+        ParentTaskCardManager.getInstance().taskCardIDList_todo.Remove(tmpId);
+        ParentTaskCardManager.getInstance().taskCardIDList_finish.Remove(tmpId);
         refreshUI();
     }
 

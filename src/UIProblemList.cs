@@ -35,7 +35,7 @@ public class UIProblemList : MonoBehaviour
     }
     
     /// <summary>
-    /// Runs on every "1" event, and refreshList adds items each time without removing the old ones.
+    /// Runs on every "1" event; refreshList replaces the items each time.
     /// </summary>
     private void refreshUI()
     {
@@ -69,6 +69,10 @@ public class UIProblemList : MonoBehaviour
     {
         print("refreshList..");
         int len = ParentHallData.getInstance().ProblemList.Length();
+        foreach (UIProblemItem oldItem in DragPanel.GetComponentsInChildren<UIProblemItem>())
+        {
+            Destroy(oldItem.gameObject);
+        }
         for (int i = 0; i < ParentHallData.getInstance().ProblemList.Length(); ++i)
         {
             UIProblemItem item = NGUITools.AddChild(DragPanel, ProblemItemPrefab).GetComponent<UIProblemItem>();
@@ -84,13 +88,14 @@ public class UIProblemList : MonoBehaviour
         
         flowText.show(ParentHallData.getInstance().FamousWordList);
 
-        // Scrolls only when the tested category sits past the first five; at index 7 it moves by
-        // (7-5)*317 = 634.
+        // Scrolls from the top only when the tested category sits past the first five; at index 7
+        // it moves by (7-5)*317 = 634.
         if (ParentHallData.getInstance().ProblemList.keyList.IndexOf(ParentAppStartTest.getInstance().testResult) > LIST_SIZE - 1)
         {
             float mv = (ParentHallData.getInstance().ProblemList.keyList.IndexOf(ParentAppStartTest.getInstance().testResult) - LIST_SIZE) * 
             (PROBLEM_ITEM_WIDTH + PROBLEM_ITEM_SPACE);
             
+            DragPanel.GetComponent<UIScrollView>().ResetPosition();
             DragPanel.GetComponent<UIScrollView>().MoveRelative(new Vector3(0, mv, 0));
         }
         

@@ -34,6 +34,7 @@ public class AccountTests
         Assert.Contains("Event:GameDay_2", Umeng.Analytics.calls);
         Assert.Equal("13800000001", ParentUser.getInstance().Name);
         Assert.Equal("secret1", ParentUser.getInstance().Pwd);
+        Assert.Equal(string.Empty, PlayerPrefs.GetString("USER_PWD"));
     }
 
     [Fact]
@@ -74,6 +75,13 @@ public class AccountTests
     public void TrialLoginOpensLessonTwoWithoutSigningIn()
     {
         LoginScreen();
+        string server = ParentAppConfig.serverUrl;
+        ParentAppConfig.serverUrl = "http://127.0.0.1:1/";
+        LoginScene.login.vistorDown();
+        Host.Until(() => Host.Tip != null);
+        Assert.Equal(Host.Text("系统异常"), Host.Tip);
+        Assert.False(UIParentLoading.instance.loadingGo.activeSelf);
+        ParentAppConfig.serverUrl = server;
         LoginScene.login.vistorDown();
         Host.UntilScene(ParentScenesManager.Scene_TrainingInfo);
         Assert.Equal(ParentUser.LoginType.AutoLogin, ParentUser.getInstance().loginStatus);

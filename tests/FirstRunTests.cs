@@ -154,8 +154,12 @@ public class FirstRunTests
         p.IntroConfirmUp = Host.Node("Up", p.IntroPanel);
         Host.W<UISprite>("SpriteProblem", Host.Node("SpriteDes", p.IntroConfirmDown));
         Host.W<UISprite>("SpriteProblem", Host.Node("SpriteDes", p.IntroConfirmUp));
+        bool listed = false;
+        ParentEventManager.Instance.AddEvent("1", (e, a) => listed = true);
         Host.Show(root);
-        Host.Until(() => p.DragPanel.GetComponentsInChildren<UIProblemItem>().Length == 5);
+        Host.Until(() => listed);
+        Player.Step();
+        Assert.Equal(5, p.DragPanel.GetComponentsInChildren<UIProblemItem>().Length);
         return p;
     }
 

@@ -147,7 +147,9 @@ public class ShellTests
         Player.SetKey(KeyCode.Escape, true);
         Player.Step();
         Assert.False(LoginScene.comfirm.comfirmGo.activeSelf);
+        Player.SetKey(KeyCode.Escape, false);
         Open(ParentScenesManager.Scene_Main);
+        Player.SetKey(KeyCode.Escape, true);
         Player.Step();
         Assert.Equal("[b]您想退出?[/b]", Label(LoginScene.comfirm.comfirmGo));
         Host.Click(LoginScene.comfirm.comfirmGo.transform.Find("btnOK"));

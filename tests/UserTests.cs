@@ -100,6 +100,10 @@ public class UserTests
         Assert.Equal("爸爸-3", u.userProfileGo.GetComponent<UISprite>().spriteName);
         Host.Click(u.tabManager.transform.GetChild(0));
         Player.Step();
+        ParentTaskCardManager.getInstance().currentTaskCard = u.taskItemContainer.GetComponentsInChildren<UITaskItem>()[1].TaskCard;
+        u.OnConfirmComplete();
+        Player.Step();
+        Assert.Equal(new[] { "认真听孩子说话 0 15.5 3" }, Tasks(u));
         Host.Click(u.taskItemContainer.GetComponentsInChildren<UITaskItem>()[0]);
         Player.Step();
         Assert.Equal(ParentScenesManager.Scene_TaskCard, Application.loadedLevelName);

@@ -105,9 +105,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key)
+        public static bool GetKeyDown(KeyCode key)
         {
-            return Player.keys.Contains(key);
+            return Player.keysDown.Contains(key);
         }
     }
 
@@ -166,6 +166,11 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             values[key] = value;
+        }
+
+        public static void DeleteKey(string key)
+        {
+            values.Remove(key);
         }
     }
 
