@@ -26,6 +26,20 @@ public class NetTest
     }
 
     /// <summary>
+    /// For a reply that is not a success, hides the overlay and shows the server's tip.
+    /// </summary>
+    private static bool replyFailed(string resultCode)
+    {
+        if (resultCode == "100000")
+        {
+            return false;
+        }
+        UIParentLoading.instance.hide();
+        UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
+        return true;
+    }
+
+    /// <summary>
     /// 获取家长课堂列表
     /// </summary>
     public static void getClassifyList()
@@ -39,12 +53,7 @@ public class NetTest
 
     private static void OnProblemListResponse(DictionaryList<string, string> param, JsonData body, string resultCode,JsonData args)
     {
-        if (resultCode != "100000")
-        {
-            UIParentLoading.instance.hide();
-            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
-            return;
-        }
+        if (replyFailed(resultCode)) return;
         ParentHallData.getInstance().initProblemList(args);
 
         ParentEventManager.Instance.SendEvent("1", null);
@@ -68,12 +77,7 @@ public class NetTest
 
     private static void OnAutoUserLoginResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
-        if (resultCode != "100000")
-        {
-            UIParentLoading.instance.hide();
-            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
-            return;
-        }
+        if (replyFailed(resultCode)) return;
         Debug.Log("uid:"+args["userId"].ToString());
         ParentUser.getInstance().userID = args["userId"].ToString();
         // Marking the session as AutoLogin keeps UmengAnalysis.userLogin from signing this user
@@ -110,12 +114,7 @@ public class NetTest
     private static void OnUserInfoGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnUserInfoGetResponse...");
-        if (resultCode != "100000")
-        {
-            UIParentLoading.instance.hide();
-            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
-            return;
-        }
+        if (replyFailed(resultCode)) return;
         Debug.Log("uid:" + args["userId"].ToString());
 
         // The profile is rebuilt from the response, so args must carry the fields initData reads.
@@ -146,12 +145,7 @@ public class NetTest
     private static void OnUserInfoUpdateResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnUserInfoUpdateResponse...");
-        if (resultCode != "100000")
-        {
-            UIParentLoading.instance.hide();
-            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
-            return;
-        }
+        if (replyFailed(resultCode)) return;
 
         // Re-reads the profile so local data matches the server. Event "3" fires again when that
         // answer comes back.
@@ -487,12 +481,7 @@ public class NetTest
     private static void OnTaskGetResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         Debug.Log("OnTaskGetResponse...");
-        if (resultCode != "100000")
-        {
-            UIParentLoading.instance.hide();
-            UIParentComfirm.instance.ShowTips(ParentConstData.RtnCode.GetErrorDesByCode(resultCode), null);
-            return;
-        }
+        if (replyFailed(resultCode)) return;
         ParentTaskCardManager.getInstance().initTaskCardList(args);
 
         ParentEventManager.Instance.SendEvent("12", null);
