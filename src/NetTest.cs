@@ -30,7 +30,7 @@ public class NetTest
     /// </summary>
     private static bool replyFailed(string resultCode)
     {
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             return false;
         }
@@ -56,7 +56,7 @@ public class NetTest
         if (replyFailed(resultCode)) return;
         ParentHallData.getInstance().initProblemList(args);
 
-        ParentEventManager.Instance.SendEvent("1", null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.PROBLEMLIST, null);
         UIParentLoading.instance.hide();
     }
 
@@ -92,7 +92,7 @@ public class NetTest
 
         // This event fires as soon as the two follow-up requests are sent, not when their
         // responses arrive.
-        ParentEventManager.Instance.SendEvent("2", null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.AUTOLOGIN, null);
     }
 
     /// <summary>
@@ -120,7 +120,7 @@ public class NetTest
         // The profile is rebuilt from the response, so args must carry the fields initData reads.
         ParentUser.getInstance().initData(args);
 
-        ParentEventManager.Instance.SendEvent("3", null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERINFO_GET, null);
 
         UIParentLoading.instance.hide();
     }
@@ -151,7 +151,7 @@ public class NetTest
         // answer comes back.
         userInfoGet();
 
-        ParentEventManager.Instance.SendEvent("4", null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERINFO_UPDATE, null);
         UIParentLoading.instance.hide();
     
     }
@@ -177,7 +177,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         // "100000" is the server's success code. Any other code is turned into a message by
         // ParentConstData.RtnCode.
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().userID = args["userId"].ToString();
@@ -189,7 +189,7 @@ public class NetTest
             //获取用户信息
             userInfoGet();
 
-            ParentEventManager.Instance.SendEvent("5", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERLOGIN, null);
 
             // Runs after userID is stored and loginStatus is set to Login, which userLogin checks.
             UmengAnalysis.instance.userLogin(ParentUser.getInstance().userID);
@@ -226,7 +226,7 @@ public class NetTest
     private static void OnUserRegistResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             Debug.Log("uid:" + args["userId"].ToString());
             ParentUser.getInstance().userID = args["userId"].ToString();
@@ -237,7 +237,7 @@ public class NetTest
 
             // On success, registration goes through the same steps as a normal login and sends the
             // same event "5".
-            ParentEventManager.Instance.SendEvent("5", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERLOGIN, null);
             UmengAnalysis.instance.userLogin(ParentUser.getInstance().userID);
         }
         else
@@ -267,9 +267,9 @@ public class NetTest
     private static void OnUserSmsSendResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("6", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERSMSSEND, null);
 
         }
         else
@@ -302,11 +302,11 @@ public class NetTest
     private static void OnTestListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().initTestFormJson(args);
 
-            ParentEventManager.Instance.SendEvent("7", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TESTLIST, null);
 
         }
         else
@@ -338,7 +338,7 @@ public class NetTest
     private static void OnTestResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentTestManager.getInstance().resultTitle = args["title"].ToString();
             ParentTestManager.getInstance().resultJudge = args["judge"].ToString();
@@ -348,7 +348,7 @@ public class NetTest
             // int.Parse throws inside the callback.
             ParentTalkManager.getInstance().talkID = int.Parse(args["sceneId"].ToString());
                 
-            ParentEventManager.Instance.SendEvent("8", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TESTRESULT, null);
 
         }
         else
@@ -386,9 +386,9 @@ public class NetTest
     private static void OnTalkResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("9", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TALKRESULT, null);
 
         }
         else
@@ -419,9 +419,9 @@ public class NetTest
     private static void OnPwdUpdateResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("10", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERPWD_UPDATE, null);
 
         }
         else
@@ -451,9 +451,9 @@ public class NetTest
     private static void OnPwdFindResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("11", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.USERPWD_FIND, null);
 
         }
         else
@@ -484,7 +484,7 @@ public class NetTest
         if (replyFailed(resultCode)) return;
         ParentTaskCardManager.getInstance().initTaskCardList(args);
 
-        ParentEventManager.Instance.SendEvent("12", null);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TASK_GET, null);
 
         UIParentLoading.instance.hide();
     }
@@ -511,9 +511,9 @@ public class NetTest
     {
         Debug.Log("OnTaskFinishResponse...");
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentEventManager.Instance.SendEvent("13", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TASK_FINISH, null);
 
         }
         else
@@ -547,7 +547,7 @@ public class NetTest
     private static void OnGame1ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameFmlxManager.getInstance().resultContent = args["content"].ToString();
             ParentGameFmlxManager.getInstance().resultStar = int.Parse(args["star"].ToString());
@@ -560,7 +560,7 @@ public class NetTest
                 ParentGameFmlxManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
 
-            ParentEventManager.Instance.SendEvent("101", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME1_RESULT, null);
 
         }
         else
@@ -592,7 +592,7 @@ public class NetTest
     private static void OnGame2ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             // Game 2's result carries no score or content; only the progress string is stored.
             if (args.Keys.Contains("lastChoice"))
@@ -600,7 +600,7 @@ public class NetTest
                 ParentGameWtpgsManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
 
-            ParentEventManager.Instance.SendEvent("102", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME2_RESULT, null);
 
         }
         else
@@ -632,7 +632,7 @@ public class NetTest
     private static void OnGame3ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameXnalManager.getInstance().resultScore = int.Parse(args["score"].ToString());
             ParentGameXnalManager.getInstance().resultContent = args["content"].ToString();
@@ -642,7 +642,7 @@ public class NetTest
             {
                 ParentGameXnalManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
-            ParentEventManager.Instance.SendEvent("103", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME3_RESULT, null);
 
         }
         else
@@ -677,7 +677,7 @@ public class NetTest
     private static void OnGame4ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameTxyManager.getInstance().resultStr = args["content"].ToString();
             ParentGameTxyManager.getInstance().resultScore = args["level"].ToString();
@@ -687,7 +687,7 @@ public class NetTest
                 ParentGameTxyManager.getInstance().progressStr = args["lastChoice"].ToString();
             }
 
-            ParentEventManager.Instance.SendEvent("104", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME4_RESULT, null);
 
         }
         else
@@ -719,13 +719,13 @@ public class NetTest
     private static void OnGame5ResultResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameRnlManager.getInstance().resultContent = args["content"].ToString();
             ParentGameRnlManager.getInstance().resultScore = int.Parse(args["score"].ToString());
 
 
-            ParentEventManager.Instance.SendEvent("105", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME5_RESULT, null);
 
         }
         else
@@ -760,14 +760,14 @@ public class NetTest
     private static void OnTrainingProgressResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             // "games" must be present on success, or the indexer throws. The list is reset before
             // the new progress is applied.
             JsonData gameList = args["games"];
             ParentTrainingManager.getInstance().initTrainingList();
             ParentTrainingManager.getInstance().freshProgress(gameList);
-            ParentEventManager.Instance.SendEvent("14", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TRAINING_PROGRESS_GET, null);
         }
         else
         {
@@ -840,7 +840,7 @@ public class NetTest
         // Sent for every response, success or not, with the game id as the argument. Ids other
         // than "1" to "5" reach only this event.
         UIParentLoading.instance.hide();
-        ParentEventManager.Instance.SendEvent("100",gameId);
+        ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW,gameId);
     }
 
     public static void getTxySceneList()
@@ -858,10 +858,10 @@ public class NetTest
     private static void OnTxySceneListResponse(DictionaryList<string, string> param, JsonData body, string resultCode, JsonData args)
     {
         UIParentLoading.instance.hide();
-        if (resultCode == "100000")
+        if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
             ParentGameTxyManager.getInstance().initTalkInfoList(args);
-            ParentEventManager.Instance.SendEvent("106", null);
+            ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.GAME4_SCENELIST, null);
         }
         else
         {

@@ -8,7 +8,7 @@ public class UIParentFindPwd : MonoBehaviour {
 	void OnEnable () {
 		// Subscribed only while the panel is visible, since the login manager toggles panels on
 		// and off.
-		ParentEventManager.Instance.AddEvent("11", userPwdFindReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERPWD_FIND, userPwdFindReturn);
 	}
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class UIParentFindPwd : MonoBehaviour {
 	}
 
 	void OnDisable () {
-		ParentEventManager.Instance.RemoveEvent("11", userPwdFindReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERPWD_FIND, userPwdFindReturn);
 	}
 
 	public void findDown() {

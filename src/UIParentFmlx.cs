@@ -26,12 +26,12 @@ public class UIParentFmlx : MonoBehaviour {
 	void Start () {
 		progressIndex.length = 9;
 		refreshUI ();
-		ParentEventManager.Instance.AddEvent ("101", gameResultReturn);
+		ParentEventManager.Instance.AddEvent (ParentConstData.EventNames.GAME1_RESULT, gameResultReturn);
 	}
 
 	void OnDestroy(){
 		Debug.Log ("destroy");
-		ParentEventManager.Instance.RemoveEvent ("101", gameResultReturn);
+		ParentEventManager.Instance.RemoveEvent (ParentConstData.EventNames.GAME1_RESULT, gameResultReturn);
 	}
 
 	void Update () {

@@ -15,8 +15,8 @@ public class UIParentLogin : MonoBehaviour {
 	void OnEnable () {
 		// Events "5" and "14" are added here; the "3" removal in OnDisable has nothing to undo in
 		// this class.
-		ParentEventManager.Instance.AddEvent("5", userLoginReturn);
-		ParentEventManager.Instance.AddEvent("14", progressReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERLOGIN, userLoginReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TRAINING_PROGRESS_GET, progressReturn);
 	}
 	
 	// Update is called once per frame
@@ -25,9 +25,9 @@ public class UIParentLogin : MonoBehaviour {
 	
 	void OnDisable () {
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
-		ParentEventManager.Instance.RemoveEvent("5", userLoginReturn);
-		ParentEventManager.Instance.RemoveEvent("14", progressReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERLOGIN, userLoginReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TRAINING_PROGRESS_GET, progressReturn);
 	}
 
 	public void loginDown() {

@@ -22,11 +22,11 @@ public class UIParentRegister : MonoBehaviour {
 		Debug.Log("regist OnEnable");
 		// Event "3" is handled only while this panel is visible, so the login panel's flow does
 		// not run as well.
-		ParentEventManager.Instance.AddEvent("3", userInfoReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
 	}
 	void OnDisable () {
 		Debug.Log("regist OnDisable");
-		ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
 	}
 	
 	public void registerDown() {

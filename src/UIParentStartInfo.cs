@@ -82,7 +82,7 @@ public class UIParentStartInfo : MonoBehaviour {
 
         // Event "3" is the user-info update reply; it moves on from this scene once the server
         // confirms.
-        ParentEventManager.Instance.AddEvent("3",userInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET,userInfoReturn);
 	}
 	
 	// Update is called once per frame
@@ -91,7 +91,7 @@ public class UIParentStartInfo : MonoBehaviour {
 	}
     void OnDisable()
     {
-        ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
     }
 
     /// <summary>

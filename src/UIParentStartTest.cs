@@ -23,7 +23,7 @@ public class UIParentStartTest : MonoBehaviour {
         pageIndex = 0;
         gotoPage();
         NetTest.getClassifyList();
-        ParentEventManager.Instance.AddEvent("3", userInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
 	}
 	
 	// Update is called once per frame
@@ -32,7 +32,7 @@ public class UIParentStartTest : MonoBehaviour {
 	}
     void OnDisable()
     {
-        ParentEventManager.Instance.RemoveEvent("3", userInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
     }
 
     /// <summary>

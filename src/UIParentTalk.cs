@@ -66,7 +66,7 @@ public class UIParentTalk : MonoBehaviour {
         waitAni.SetActive(false);
 
 
-        ParentEventManager.Instance.AddEvent("9", talkResultReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TALKRESULT, talkResultReturn);
 	}
 	
 	// Update is called once per frame
@@ -76,7 +76,7 @@ public class UIParentTalk : MonoBehaviour {
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("9", talkResultReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TALKRESULT, talkResultReturn);
     }
 
     /// <summary>

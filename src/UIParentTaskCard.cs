@@ -40,7 +40,7 @@ public class UIParentTaskCard : MonoBehaviour {
 
         freshUI();
 
-        ParentEventManager.Instance.AddEvent("13", taskFinishReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TASK_FINISH, taskFinishReturn);
 	}
 	
 	// Update is called once per frame
@@ -50,7 +50,7 @@ public class UIParentTaskCard : MonoBehaviour {
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("13", taskFinishReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TASK_FINISH, taskFinishReturn);
     }
 
     public void freshUI()

@@ -4,13 +4,13 @@ public class UIParentTestIntro : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        ParentEventManager.Instance.AddEvent("7", testListReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TESTLIST, testListReturn);
 	}
 
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("7", testListReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TESTLIST, testListReturn);
     
     }
 	

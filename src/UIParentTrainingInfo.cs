@@ -25,11 +25,11 @@ public class UIParentTrainingInfo : MonoBehaviour {
 		refreshUI();
 
 		// Registered in Start and removed in OnDestroy so the handler never outlives the scene.
-		ParentEventManager.Instance.AddEvent("100", gameResultReturn);
+		ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW, gameResultReturn);
 	}
 	void OnDestroy () {
 		Debug.Log("destroy");
-		ParentEventManager.Instance.RemoveEvent("100", gameResultReturn);
+		ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.GAME_RESULT_REVIEW, gameResultReturn);
 
 	}
 	

@@ -39,8 +39,8 @@ public class UIParentUserCenter : MonoBehaviour
         NetTest.userInfoGet();
         NetTest.taskGet();
         refreshUI();
-        ParentEventManager.Instance.AddEvent("3", usertInfoReturn);
-        ParentEventManager.Instance.AddEvent("12", userTaskReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TASK_GET, userTaskReturn);
     }
 
     /// <summary>
@@ -111,8 +111,8 @@ public class UIParentUserCenter : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("3", usertInfoReturn);
-        ParentEventManager.Instance.RemoveEvent("12", userTaskReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TASK_GET, userTaskReturn);
 
     }
 

@@ -42,8 +42,8 @@ public class UIParentUserInfo : MonoBehaviour
         goPwdPanel.SetActive(false);
 
         UIEventListener.Get(base.transform.FindChild("infoContent/BtnExit").gameObject).onClick = exitLoginDown;
-        ParentEventManager.Instance.AddEvent("3", usertInfoReturn);
-        ParentEventManager.Instance.AddEvent("10", userPwdUpdateReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERPWD_UPDATE, userPwdUpdateReturn);
     }
 
     // Update is called once per frame
@@ -56,8 +56,8 @@ public class UIParentUserInfo : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("3", usertInfoReturn);
-        ParentEventManager.Instance.RemoveEvent("10", userPwdUpdateReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERPWD_UPDATE, userPwdUpdateReturn);
 
     }
 

@@ -27,7 +27,7 @@ public class UIProblemList : MonoBehaviour
         // left.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         
-        ParentEventManager.Instance.AddEvent("1", problemListDataReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.PROBLEMLIST, problemListDataReturn);
         
         refreshUI();
         
@@ -61,7 +61,7 @@ public class UIProblemList : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent("1", problemListDataReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.PROBLEMLIST, problemListDataReturn);
     }
     
     
