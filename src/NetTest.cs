@@ -304,7 +304,7 @@ public class NetTest
         UIParentLoading.instance.hide();
         if (resultCode == ParentConstData.RtnCode.SUCCESS)
         {
-            ParentTestManager.getInstance().initTestFormJson(args);
+            ParentTestManager.getInstance().initTestFromJson(args);
 
             ParentEventManager.Instance.SendEvent(ParentConstData.EventNames.TESTLIST, null);
 

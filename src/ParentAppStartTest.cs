@@ -18,7 +18,7 @@ public class ParentAppStartTest {
 	public ParentAppStartTest()
 	{
 		itemList = new DictionaryList<int, ParentAppStartTestItem>();
-		string[] _result = CvsFileUtil.getDataFromCvs("APP开始测试列表");
+		string[] _result = CsvFileUtil.getDataFromCsv("APP开始测试列表");
 		for(int i=0; i<_result.Length;++i)
 		{
 			ParentAppStartTestItem item = new ParentAppStartTestItem(_result[i]);

@@ -27,7 +27,7 @@ public class ParentGameFmlxManager {
 
 	public void init(){
 		itemData = new DictionaryList<int, string>();
-		foreach(string _s in CvsFileUtil.getDataFromCvs("游戏_父母类型")){
+		foreach(string _s in CsvFileUtil.getDataFromCsv("游戏_父母类型")){
 			itemData.Add(int.Parse(_s.Split(',')[0]), _s);
 		}
 		itemList_show = new List<ParentGameFmlxItem>();

@@ -39,7 +39,7 @@ public class ParentGameManager {
 			//友盟统计
 			UmengAnalysis.instance.GameBegin(gameID);
 			
-			startGameFmfl();
+			startGameFmlx();
 		}
 		else if(gameID == "2"){
 			//友盟统计
@@ -51,7 +51,7 @@ public class ParentGameManager {
 			//友盟统计
 			UmengAnalysis.instance.GameBegin(gameID);
 			
-			startGameXlal();
+			startGameXnal();
 		}
 		else if(gameID == "4"){
 			startGameTxy();
@@ -68,13 +68,13 @@ public class ParentGameManager {
 		
 	}
 	
-	public void startGameFmfl(){
+	public void startGameFmlx(){
 		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_GameFmlx);
 	}
 	public void startGameWtpgs(){
 		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_GameWtpgsIntro);
 	}
-	public void startGameXlal(){
+	public void startGameXnal(){
 		ParentGameXnalManager.getInstance().difficulty = 1;
 		ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_GameXnal);
 	}

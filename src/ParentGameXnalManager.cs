@@ -64,7 +64,7 @@ public class ParentGameXnalManager {
 
 		// Each line is parsed by ParentGameXnalItem; itemId must be unique, or Add on itemList_all
 		// may reject or overwrite it.
-		string[] _data = CvsFileUtil.getDataFromCvs("游戏_喜怒哀乐知多少");
+		string[] _data = CsvFileUtil.getDataFromCsv("游戏_喜怒哀乐知多少");
 		foreach(string _s in _data){
 			ParentGameXnalItem _item = new ParentGameXnalItem();
 			_item.initFromStr(_s);
@@ -117,7 +117,7 @@ public class ParentGameXnalManager {
 	}
 	
 	//第一阶段是否结束
-	public bool isFistStepOver(){
+	public bool isFirstStepOver(){
 		// Index 4 is the fifth item, the last of the first difficulty group filled by
 		// initListShow.
 		if(index == 4)
@@ -132,7 +132,7 @@ public class ParentGameXnalManager {
 	/// </summary>
 	public void setClick(int emotionType, List<int> emotionWords){		
 
-		setChoise(currentItem,emotionType,emotionWords);
+		setChoice(currentItem,emotionType,emotionWords);
 		
 		if(currentItem.isSelectedRight){
 			continueRightNum += 1;
@@ -141,7 +141,7 @@ public class ParentGameXnalManager {
 		}
 	}
 	
-	void setChoise(ParentGameXnalItem item,int emotionType, List<int> emotionWords){	
+	void setChoice(ParentGameXnalItem item,int emotionType, List<int> emotionWords){	
 		item.emotionTypeSelectedIndex = emotionType;
 		item.emotionWordsSelectedIndex = emotionWords;
 		
@@ -177,16 +177,16 @@ public class ParentGameXnalManager {
 	public string getProgressContent(){
 		string _strRtn = string.Empty;
 		foreach(ParentGameXnalItem _item in itemList_show){
-			string _emotionWrodsPrgoress = string.Empty;
+			string _emotionWordsProgress = string.Empty;
 			foreach(int _i in _item.emotionWordsSelectedIndex){
-				_emotionWrodsPrgoress += _i + "_";
+				_emotionWordsProgress += _i + "_";
 			}
-			if(_emotionWrodsPrgoress.Length >= 1){
-				_emotionWrodsPrgoress = _emotionWrodsPrgoress.Substring(0,_emotionWrodsPrgoress.Length -1);
+			if(_emotionWordsProgress.Length >= 1){
+				_emotionWordsProgress = _emotionWordsProgress.Substring(0,_emotionWordsProgress.Length -1);
 			}
 			// Format is id:type@w1_w2|..., e.g. "7:1@2_5|9:3@" for an item with words 2 and 5 and
 			// one with none.
-			_strRtn += _item.itemId + ":" + _item.emotionTypeSelectedIndex + "@" + _emotionWrodsPrgoress + "|";
+			_strRtn += _item.itemId + ":" + _item.emotionTypeSelectedIndex + "@" + _emotionWordsProgress + "|";
 		}
 		if(_strRtn.Length >= 1){
 			_strRtn = _strRtn.Substring(0,_strRtn.Length -1);
@@ -224,7 +224,7 @@ public class ParentGameXnalManager {
 			_item1.emotionTypeSelectedIndex = emotionType;
 			// Type 0 is an item left unanswered, which keeps no choice.
 			if(emotionType > 0){
-				setChoise(_item1,emotionType,_emotionWords);
+				setChoice(_item1,emotionType,_emotionWords);
 			}
 			itemList_show.Add(_item1);
 		}

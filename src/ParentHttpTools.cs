@@ -8,7 +8,7 @@ public class ParentHttpTools {
 	}
 
 	//转为UTF-8的文字
-	public static string get_uft8(string text){
+	public static string get_utf8(string text){
 		return Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(text));
 	}
 }

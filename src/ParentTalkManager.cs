@@ -39,7 +39,7 @@ public class ParentTalkManager {
 	
 	public void initTalkTitleList(){
 		// Row format is id,name,background; the ID must be unique for Add.
-		talkTitleData = CvsFileUtil.getDataFromCvs("情景标题");
+		talkTitleData = CsvFileUtil.getDataFromCsv("情景标题");
 		
 		talkTitleList = new DictionaryList<int, ParentTalkInfo> ();
 		foreach(string _str in talkTitleData){
@@ -57,7 +57,7 @@ public class ParentTalkManager {
 	/// talkID must be set first and must exist in the title list; the tree and comment files are
 	/// picked by it.
 	/// </summary>
-	public void initTaklManager(){
+	public void initTalkManager(){
 		Debug.Log("....1");
 		talkTree = new ParentTalkTree();
 		
@@ -66,14 +66,14 @@ public class ParentTalkManager {
 		sTalkBg = talkTitleList.getValue(talkID).talkBg;
 		Debug.Log("....2");
 		//初始化talkTree
-		treeData = CvsFileUtil.getDataFromCvs("情景聊天" + talkID);
+		treeData = CsvFileUtil.getDataFromCsv("情景聊天" + talkID);
 		talkTree.initTree(treeData);
 		
 		//初始化对话列表
 		talkItemList = new List<ParentTalkItem>();
 		
 		//初始化结论列表
-		resultContentData = CvsFileUtil.getDataFromCvs("情景评论" + talkID);
+		resultContentData = CsvFileUtil.getDataFromCsv("情景评论" + talkID);
 		talkResultList  = new DictionaryList<int, string>();
 		foreach(string _str in resultContentData){
 			string[] _s = _str.Split(',');

@@ -9,7 +9,7 @@ public class ParentTaskCardData {
 	public float score;
 	
 	public int pushDay;
-	public int pushMouthNum;
+	public int pushMonthNum;
 	
 	public string des_1;
 	public string des_2;
@@ -34,10 +34,10 @@ public class ParentTaskCardData {
 		insistValue = float.Parse( sDataArray[4]);
 		score = float.Parse(sDataArray[5]);
 		
-		// Field 8 is day_month, e.g. "3_2" gives pushDay 3 and pushMouthNum 2.
+		// Field 8 is day_month, e.g. "3_2" gives pushDay 3 and pushMonthNum 2.
 		string[] _date = sDataArray[8].Split('_');
 		pushDay = int.Parse(_date[0]);
-		pushMouthNum =  int.Parse(_date[1]);
+		pushMonthNum =  int.Parse(_date[1]);
 		
 		des_1 = sDataArray[9];
 		des_2 = sDataArray[10];

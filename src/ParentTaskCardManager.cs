@@ -26,7 +26,7 @@ public class ParentTaskCardManager
 	public ParentTaskCard currentTaskCard;
 
 	//当前返回的新的任务卡列表
-	public DictionaryList<int,ParentTaskCard> newRecevieList;
+	public DictionaryList<int,ParentTaskCard> newReceiveList;
 	//今天曾经处理过卡片
 	public bool bTodayEverHandleCard;
 
@@ -94,10 +94,10 @@ public class ParentTaskCardManager
 
 	//添加一堆新的任务卡
 	public void addNewCardList(List<int> idList){
-		newRecevieList = new DictionaryList<int, ParentTaskCard> ();
+		newReceiveList = new DictionaryList<int, ParentTaskCard> ();
 		foreach (int cardID in idList) {
 			addCard (cardID);
-			newRecevieList.Add (cardID,newTaskCard(cardID));
+			newReceiveList.Add (cardID,newTaskCard(cardID));
 		}
 	}
 
@@ -110,7 +110,7 @@ public class ParentTaskCardManager
 	//初始数据
 	private void initData(){
 	
-		TASKCARD_DATA = CvsFileUtil.getDataFromCvs("任务卡列表");
+		TASKCARD_DATA = CsvFileUtil.getDataFromCsv("任务卡列表");
 		initTaskCardAllDataFrom (TASKCARD_DATA);
 		taskCardList = new DictionaryList<int, ParentTaskCard> ();
 		taskCardIDList_todo = new List<int> ();

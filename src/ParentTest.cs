@@ -54,7 +54,7 @@ public class ParentTestManager{
 	//------------------------------------------------
 
 	public void initTest(){
-		QuestionData = CvsFileUtil.getDataFromCvs ("测试列表");
+		QuestionData = CsvFileUtil.getDataFromCsv ("测试列表");
 		questionList = new List<ParentTestQuestion> ();
 		for (int i = 0; i < QuestionData.Length; i++) {
 			ParentTestQuestion q = new ParentTestQuestion ();
@@ -66,7 +66,7 @@ public class ParentTestManager{
 	}
 
 	//通过jsonData来
-	public void initTestFormJson(JsonData jsonData){
+	public void initTestFromJson(JsonData jsonData){
 		//遍历
 		questionList = new List<ParentTestQuestion> ();
 		for (int i = 0; i < jsonData.Count; i++) {

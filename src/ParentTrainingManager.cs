@@ -27,7 +27,7 @@ public class ParentTrainingManager{
 			isInited = true;
 			//初始化游戏列表
 			gameInfoAllList = new DictionaryList<string, ParentTrainingGameInfo> ();
-			string[] gamesStrs = CvsFileUtil.getDataFromCvs ("游戏_列表");
+			string[] gamesStrs = CsvFileUtil.getDataFromCsv ("游戏_列表");
 			foreach(string gameStr in gamesStrs){
 				ParentTrainingGameInfo gameInfo = new ParentTrainingGameInfo ();
 				string[] infoList = gameStr.Split (new char[]{ ',' });
@@ -100,18 +100,18 @@ public class ParentTrainingManager{
 			JsonData item = args [t];
 			UnityEngine.Debug.Log (item ["lesson"] + ":" + item ["game"]);
 
-			string lesonId = item ["lesson"].ToString ();
+			string lessonId = item ["lesson"].ToString ();
 			string gameId = item ["game"].ToString ();
 			//最后被玩的训练
-			lastTrainingID = lesonId;
+			lastTrainingID = lessonId;
 			lastTrainingIndex = trainingList.keyList.IndexOf (lastTrainingID);
 			//最后被玩的游戏
 			lastGameID = gameId;
-			lastGameIndex = trainingList.getValue(lesonId).gameList.keyList.IndexOf(gameId);;
+			lastGameIndex = trainingList.getValue(lessonId).gameList.keyList.IndexOf(gameId);;
 
 			//字数指定的训练解锁,游戏指定的解锁完成
-			trainingList.getValue (lesonId).trainingState = 1;
-			trainingList.getValue (lesonId).gameList.getValue (gameId).gameState = GameState.Over;
+			trainingList.getValue (lessonId).trainingState = 1;
+			trainingList.getValue (lessonId).gameList.getValue (gameId).gameState = GameState.Over;
 
 		}
 		//将没有进入过的游戏点亮
@@ -142,10 +142,10 @@ public class ParentTrainingManager{
 			JsonData item = args [t];
 			UnityEngine.Debug.Log (item ["lesson"] + ":" + item ["game"]);
 
-			string lesonId = item ["lesson"].ToString ();
+			string lessonId = item ["lesson"].ToString ();
 			string gameId = item ["game"].ToString ();
 
-			trainingList.getValue (lesonId).gameList.getValue (gameId).gameState = GameState.Over;
+			trainingList.getValue (lessonId).gameList.getValue (gameId).gameState = GameState.Over;
 		}
 		//将没有进入过的游戏点亮
 		for (int t = 0; t < trainingList.Length (); t++) {

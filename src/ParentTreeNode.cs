@@ -14,7 +14,7 @@ public class ParentTreeNode {
 	//话术按钮的内容
 	public string answerBtnContent;
 	//问题
-	public string questionConetnt;
+	public string questionContent;
 	//页面表情显示的ID
 	public int answerExpressionID;
 	//价值
@@ -56,7 +56,7 @@ public class ParentTreeNode {
 		answerTalkContent = infos [2];
 		answerTalkList = answerTalkContent.Split (new char[]{ '|' });
 		answerBtnContent = infos [3];
-		questionConetnt = infos [4];
+		questionContent = infos [4];
 		taskIdList = handleStrArray (infos [5]);
 		value = int.Parse (infos [6]);
 		childNodeIDList = handleStrArray (infos [7]);

@@ -72,18 +72,18 @@ public class UIParentFmlx : MonoBehaviour {
 	}
 
 
-	private void showTips(int choiseNum){
+	private void showTips(int choiceNum){
 		goTips.SetActive(true);
 		goYesTips.SetActive(false);
 		goNoTips.SetActive(false);
-		if (choiseNum == 1) {
+		if (choiceNum == 1) {
 			goYesTips.SetActive(true);
 			lblTipsYes.text = "此时你的心里情绪是支持[8dff72]正向[-]的\r\n例如：" + ParentGameFmlxManager.getInstance ().CurrentItem.tipsYes;
 		} else {
 			goNoTips.SetActive(true);
 			lblTipsNo.text = "此时你的心里情绪是支持[b73f1d]负向[-]的\r\n例如：" + ParentGameFmlxManager.getInstance ().CurrentItem.tipsNo;
 		}
-		ParentGameFmlxManager.getInstance().setProgress(ParentGameFmlxManager.getInstance().CurrentItem.id,choiseNum);
+		ParentGameFmlxManager.getInstance().setProgress(ParentGameFmlxManager.getInstance().CurrentItem.id,choiceNum);
 	}
 
 	public void overDown(){

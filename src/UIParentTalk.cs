@@ -144,9 +144,9 @@ public class UIParentTalk : MonoBehaviour {
 
         if (!node.isLeaf)
         {
-            if (node.questionConetnt.Length > 0)
+            if (node.questionContent.Length > 0)
             {
-                addTalkItem(node.questionConetnt, 0, node.answerExpressionID);
+                addTalkItem(node.questionContent, 0, node.answerExpressionID);
             }
             yield return new WaitForSeconds(1.5f);
             answerListGo.SetActive(true);

@@ -35,13 +35,13 @@ public class UIParentTalkListItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// talkID has to be set before initTaklManager, which loads the data for that id.
+    /// talkID has to be set before initTalkManager, which loads the data for that id.
     /// </summary>
     public void gotoTalk()
     {
         UmengAnalysis.instance.GameBegin("6");
         ParentTalkManager.getInstance().talkID = talkId;
-        ParentTalkManager.getInstance().initTaklManager();
+        ParentTalkManager.getInstance().initTalkManager();
         ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Talk);
     }
 }

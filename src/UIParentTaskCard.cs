@@ -62,7 +62,7 @@ public class UIParentTaskCard : MonoBehaviour {
         }
         else if (showMode == 1)
         {
-            card = ParentTaskCardManager.getInstance().newRecevieList.getValueByIndex(showCardIndex);
+            card = ParentTaskCardManager.getInstance().newReceiveList.getValueByIndex(showCardIndex);
         }
         else
         {
@@ -112,7 +112,7 @@ public class UIParentTaskCard : MonoBehaviour {
         else if (showMode == 1)
         { 
             //是否还有下一张任务卡
-            if (showCardIndex < ParentTaskCardManager.getInstance().newRecevieList.Length()-1)
+            if (showCardIndex < ParentTaskCardManager.getInstance().newReceiveList.Length()-1)
             {
                 showCardIndex++;
                 freshUI();

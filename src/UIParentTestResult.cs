@@ -18,14 +18,14 @@ public class UIParentTestResult : MonoBehaviour {
         lblResultTitle.text = ParentTestManager.getInstance().resultTitle;
         // Each '|'-separated piece of the result becomes a bullet line, e.g. "a|b" gives
         // "·a\r\n·b\r\n" between the judgement and the advice.
-        string[] ppp = ParentTestManager.getInstance().resultContent.Split('|');
-        string pp = string.Empty;
-        foreach (string str in ppp) 
+        string[] pieces = ParentTestManager.getInstance().resultContent.Split('|');
+        string bulletLines = string.Empty;
+        foreach (string str in pieces) 
         {
-            pp += "·" + str + "\r\n";
+            bulletLines += "·" + str + "\r\n";
         }
         lblResultContent.text = ParentTestManager.getInstance().resultJudge +
-            "\r\n" + pp +
+            "\r\n" + bulletLines +
             ParentTestManager.getInstance().resultAdvice;
 
 	}
@@ -46,7 +46,7 @@ public class UIParentTestResult : MonoBehaviour {
     /// </summary>
     public void IntroStartDown()
     {
-        ParentTalkManager.getInstance().initTaklManager();
+        ParentTalkManager.getInstance().initTalkManager();
         ParentScenesManager.getInstance().gotoScene(ParentScenesManager.Scene_Talk);
     }
 

@@ -39,7 +39,7 @@ public class UIParentUserCenter : MonoBehaviour
         NetTest.userInfoGet();
         NetTest.taskGet();
         refreshUI();
-        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.TASK_GET, userTaskReturn);
     }
 
@@ -94,7 +94,7 @@ public class UIParentUserCenter : MonoBehaviour
             ParentTaskCard tmpTaskCard = ParentTaskCardManager.getInstance().taskCardList.getValue(taskCardId);
             UITaskItem item = NGUITools.AddChild(taskItemContainer, taskItemPrefab).GetComponent<UITaskItem>();
             item.TaskCard = tmpTaskCard;
-            UIEventListener.Get(item.gameObject).onClick = OnGameClick;
+            UIEventListener.Get(item.gameObject).onClick = OnTaskClick;
 
             Vector3 localPos = item.transform.localPosition;
             // Items stack downward from y = 246, one sprite height plus 17 apart; with height 100,
@@ -111,12 +111,12 @@ public class UIParentUserCenter : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.TASK_GET, userTaskReturn);
 
     }
 
-    private void OnGameClick(GameObject go)
+    private void OnTaskClick(GameObject go)
     {
         print("item click!");
         ParentTaskCardManager.getInstance().currentTaskCard = go.GetComponent<UITaskItem>().TaskCard;
@@ -172,7 +172,7 @@ public class UIParentUserCenter : MonoBehaviour
     }
 
 
-    private void usertInfoReturn(string strEvent, string args)
+    private void userInfoReturn(string strEvent, string args)
     {
         refreshUI();
     }

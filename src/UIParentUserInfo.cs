@@ -42,7 +42,7 @@ public class UIParentUserInfo : MonoBehaviour
         goPwdPanel.SetActive(false);
 
         UIEventListener.Get(base.transform.FindChild("infoContent/BtnExit").gameObject).onClick = exitLoginDown;
-        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERPWD_UPDATE, userPwdUpdateReturn);
     }
 
@@ -56,7 +56,7 @@ public class UIParentUserInfo : MonoBehaviour
     void OnDestroy()
     {
         Debug.Log("destroy");
-        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, usertInfoReturn);
+        ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         ParentEventManager.Instance.RemoveEvent(ParentConstData.EventNames.USERPWD_UPDATE, userPwdUpdateReturn);
 
     }
@@ -172,7 +172,7 @@ public class UIParentUserInfo : MonoBehaviour
         refreshUI();
         DictionaryList<string, string> val = new DictionaryList<string, string>();
         // The stored nickname is untrimmed while the one sent is trimmed and UTF-8 converted.
-        val.Add("username", ParentHttpTools.get_uft8(newNickName.Trim()));
+        val.Add("username", ParentHttpTools.get_utf8(newNickName.Trim()));
         NetTest.userInfoUpdate(val);
     }
 
@@ -229,7 +229,7 @@ public class UIParentUserInfo : MonoBehaviour
     }
 
 
-    private void usertInfoReturn(string strEvent, string args)
+    private void userInfoReturn(string strEvent, string args)
     {
         refreshUI();
     }

@@ -79,7 +79,7 @@ public class UIProblemList : MonoBehaviour
             int problemId = ParentHallData.getInstance().ProblemList.keyList[i];
             string problemName = ParentHallData.getInstance().ProblemList.getValueByIndex(i);
             item.setProblem(i, problemId, problemName);
-            UIEventListener.Get(item.gameObject).onClick = OnGameClick;
+            UIEventListener.Get(item.gameObject).onClick = OnProblemClick;
             
             Vector3 localPos = item.transform.localPosition;
             // Items stack downward from y = 650, one sprite height plus 13 apart.
@@ -102,7 +102,7 @@ public class UIProblemList : MonoBehaviour
     }
 
 
-    private void OnGameClick (GameObject go)
+    private void OnProblemClick (GameObject go)
     {
         int problemId = go.GetComponent<UIProblemItem>().ProblemID;
         

@@ -185,7 +185,7 @@ public class TestAndTalkTests
     {
         Host.SignedUp("13600000002");
         ParentTalkManager.getInstance().talkID = 1;
-        ParentTalkManager.getInstance().initTaklManager();
+        ParentTalkManager.getInstance().initTalkManager();
         UIParentTalk t = TalkScreen();
         Assert.Equal("孩子在商场想要玩具", t.lblTalkTitle.text);
         Assert.Equal(new[] { "girl-大哭:妈妈我要这个玩具" }, Said(t));
@@ -212,7 +212,7 @@ public class TestAndTalkTests
         Assert.False(t.answerListGo.activeSelf);
         t.resultDown();
         Host.UntilScene(ParentScenesManager.Scene_TalkResult);
-        Assert.Equal(new[] { 1, 2, 3 }, ParentTaskCardManager.getInstance().newRecevieList.keyList);
+        Assert.Equal(new[] { 1, 2, 3 }, ParentTaskCardManager.getInstance().newReceiveList.keyList);
 
         GameObject root = Host.Load(ParentScenesManager.Scene_TalkResult);
         UIParentTalkResult r = Host.W<UIParentTalkResult>("Result", root);

@@ -315,7 +315,7 @@ public class TrainingTests
     static Dictionary<int, int[]> RightAnswers()
     {
         Dictionary<int, int[]> right = new Dictionary<int, int[]>();
-        foreach (string row in CvsFileUtil.getDataFromCvs("游戏_喜怒哀乐知多少"))
+        foreach (string row in CsvFileUtil.getDataFromCsv("游戏_喜怒哀乐知多少"))
         {
             string[] f = row.Split(',');
             right[int.Parse(f[0])] = System.Array.ConvertAll((f[2] + "_" + f[3]).Split('_'), int.Parse);
@@ -350,7 +350,7 @@ public class TrainingTests
             Answer(m, true);
         }
         Assert.True(m.isOver());
-        Assert.True(m.isFistStepOver());
+        Assert.True(m.isFirstStepOver());
     }
 
     [Fact]

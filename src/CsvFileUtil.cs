@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 
-public  class CvsFileUtil
+public  class CsvFileUtil
 {
 
 
@@ -10,7 +10,7 @@ public  class CvsFileUtil
     /// Loads a Resources text asset and drops the first line as a header, along with blank lines;
     /// only CRLF line breaks are split, and a missing asset throws.
     /// </summary>
-    public static string[] getDataFromCvs(string fileName)
+    public static string[] getDataFromCsv(string fileName)
     {
         TextAsset binAsset = Resources.Load(fileName, typeof(TextAsset)) as TextAsset;
         string[] lineArray = binAsset.text.Split(new string[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries);
