@@ -147,11 +147,9 @@ public class ParentGameXnalManager {
 		
 		// emotionType and word indices are 1-based: type 1 maps to EMOTION_TYPE[0], and word 21 to
 		// the last entry; 0 or out-of-range values throw.
-		string _s = EMOTION_TYPE[emotionType-1];
-		item.emotionTypeSelected = _s;
+		item.emotionTypeSelected = EMOTION_TYPE[emotionType-1];
 		
-		int _l = emotionWords.Count;
-		string[] _array = new string[_l];
+		string[] _array = new string[emotionWords.Count];
 		for(int _i = 0;_i < emotionWords.Count; _i++){
 			_array[_i] = EMOTION_WORDS[emotionWords[_i] - 1];
 		}

@@ -94,8 +94,6 @@ public class ParentTrainingManager{
 		lastGameIndex = 0;
 		lastGameIndex = -1;
 
-		string argStr = args.ToJson ();
-
 		for (int t = 0; t < args.Count; t++) {
 			JsonData item = args [t];
 			UnityEngine.Debug.Log (item ["lesson"] + ":" + item ["game"]);
@@ -107,7 +105,7 @@ public class ParentTrainingManager{
 			lastTrainingIndex = trainingList.keyList.IndexOf (lastTrainingID);
 			//最后被玩的游戏
 			lastGameID = gameId;
-			lastGameIndex = trainingList.getValue(lessonId).gameList.keyList.IndexOf(gameId);;
+			lastGameIndex = trainingList.getValue(lessonId).gameList.keyList.IndexOf(gameId);
 
 			//字数指定的训练解锁,游戏指定的解锁完成
 			trainingList.getValue (lessonId).trainingState = 1;
@@ -135,8 +133,6 @@ public class ParentTrainingManager{
 	//刷新训练进度
 	public void freshProgress(JsonData args){
 		clearTrainingProgress ();
-
-		string argStr = args.ToJson ();
 
 		for (int t = 0; t < args.Count; t++) {
 			JsonData item = args [t];

@@ -87,7 +87,6 @@ public class UIParentBanner : MonoBehaviour
 
             //引用名字  
             string image = images[i];
-            UILabel[] labels = g.GetComponentsInChildren<UILabel>();
             g.GetComponent<UITexture>().mainTexture = Resources.Load("banner/" + image, typeof(Texture2D)) as Texture2D;
 
             GameObject node = NGUITools.AddChild(ponitContainer.gameObject, dotHuiPrefab);

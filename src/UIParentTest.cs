@@ -32,7 +32,7 @@ public class UIParentTest : MonoBehaviour {
     {
         lblProcess.text = "问题-" + (ParentTestManager.getInstance().processIndex + 1);
         // Progress is measured before the current question, so the first question shows 0.
-        siliderProcess.value = ((float)ParentTestManager.getInstance().processIndex / (float)ParentTestManager.getInstance().questionList.Count);
+        siliderProcess.value = ((float)ParentTestManager.getInstance().processIndex / ParentTestManager.getInstance().questionList.Count);
         lblProcessAll.text = (ParentTestManager.getInstance().processIndex + 1) + "/" + ParentTestManager.getInstance().questionList.Count;
         lblContent.text = ParentTestManager.getInstance().currentQuestion.content;
         UIParentTestAnswerItem[] itemArr = AnswerContainer.transform.GetComponentsInChildren<UIParentTestAnswerItem>();
@@ -84,7 +84,7 @@ public class UIParentTest : MonoBehaviour {
         int num = ParentHallData.FamousPersonNames.Length;
         // The int overload of Random.Range excludes its maximum, so the index stays inside the
         // name array.
-        lblSameWho.text = ParentHallData.FamousPersonNames[(int)Random.Range(0, num)] + "选择和你一样";
+        lblSameWho.text = ParentHallData.FamousPersonNames[Random.Range(0, num)] + "选择和你一样";
 
         lblSameNum.GetComponent<TweenAlpha>().ResetToBeginning();
         lblSameNum.GetComponent<TweenAlpha>().Play();

@@ -21,7 +21,7 @@ public class UIParentTrainingItem : MonoBehaviour {
 	public void setContent(ParentTraining training) {
 		trainingData = training;
 		setTrainingID(training.trainingID);
-		setTrainingState((int)training.trainingState);
+		setTrainingState(training.trainingState);
 	}
 
 	void setTrainingID(string id) {

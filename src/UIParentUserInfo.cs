@@ -41,7 +41,7 @@ public class UIParentUserInfo : MonoBehaviour
         UIEventListener.Get(goPwdPanel.transform.Find("BtnDown").gameObject).onClick = userPwdChangeDown;
         goPwdPanel.SetActive(false);
 
-        UIEventListener.Get(base.transform.FindChild("infoContent/BtnExit").gameObject).onClick = exitLoginDown;
+        UIEventListener.Get(transform.FindChild("infoContent/BtnExit").gameObject).onClick = exitLoginDown;
         ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERINFO_GET, userInfoReturn);
         ParentEventManager.Instance.AddEvent(ParentConstData.EventNames.USERPWD_UPDATE, userPwdUpdateReturn);
     }

@@ -63,6 +63,6 @@ public class UIStartTestItem : MonoBehaviour
 
     private void freshUI()
     {
-        base.GetComponent<UISprite>().spriteName = bSelected ? "问题按钮-选中" : "问题按钮";
+        GetComponent<UISprite>().spriteName = bSelected ? "问题按钮-选中" : "问题按钮";
     }
 }
